@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal class EventListener
+{
+	public string			name;
+	public GameObject		listener;
+	public string			function;
+}
