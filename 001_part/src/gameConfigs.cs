@@ -174,8 +174,7 @@ public class gameConfigs : MonoBehaviour
 			
 			//popup Configs
 			XmlNode nodepopuplinks= xmlDoc.SelectNodes ("gameconfigs/promo") [0];
-			// With only three parts in "st", index 3 throws rather than being null.
-			if (nodepopuplinks.Attributes.GetNamedItem ("need").Value == "true" &&  tempmenu_chart_admob[3]!=null)
+			if (nodepopuplinks.Attributes.GetNamedItem ("need").Value == "true" &&  tempmenu_chart_admob.Length>3)
 			{				
 				int temTemInt;
 				// A missing or non-numeric promo flag parses to 0, so the popup is skipped; only

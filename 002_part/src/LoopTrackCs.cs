@@ -808,7 +808,7 @@ public class LoopTrackCs : MonoBehaviour
 		{
 			this.randomTheme = 1;
 		}
-		for (int i = 0; i < gm.Length - 1; i++)
+		for (int i = 0; i < gm.Length; i++)
 		{
 			if (gm[i].activeInHierarchy)
 			{

@@ -639,7 +639,8 @@ public class MironoMultiManager : MonoBehaviour {
 	}
 	
 	void showAddInMulti(){
-		
+		gameConfigs.mee.runActions(gameConfigs.LEVELCOMPLETE_page);
+		PopupManager.mee.showRematch();
 	}
 
 

@@ -118,7 +118,7 @@ public class MultiSetup : MonoBehaviourGUI
 						PlayGameServices.authenticate ();
 					} else {
 						MenuPage.isSinglePlayer = false;
-						myWorkIs = "quickRun";
+						myWorkIs = "quickrace";
 						PopupManager.mee.showLoadAnimBlur ();
 						
 						MironoMultiManager.mee.gotoCharSel ();

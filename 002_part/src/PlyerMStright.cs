@@ -539,7 +539,7 @@ public class PlyerMStright : BasePlayerForMulti
 
     /// <summary>
     /// Respawn goes to the last "startPoint" trigger touched, with the body at height 1, and the
-    /// new position is sent to peers under "pos_" so they can place this runner too.
+    /// new position is sent to peers under "sync_" so they can place this runner too.
     /// </summary>
     public void Restart2()
     {
@@ -555,7 +555,7 @@ public class PlyerMStright : BasePlayerForMulti
         anim.SetBool("Roll", false);
         anim.SetBool("Idle", false);
         anim.SetBool("Dead", false);
-        MironoMultiManager.mee.tellToAll("pos_" + transform.position.ToString() + "_" + currentIndex);
+        MironoMultiManager.mee.tellToAll("sync_" + transform.position.ToString() + "_" + currentIndex);
     }
 
     IEnumerator SlideDown(float time)
@@ -805,6 +805,14 @@ public class PlyerMStright : BasePlayerForMulti
 
     void ActivateShield()
     {
+        myplayer.collider.enabled = false;
+        shieldOn = true;
+
+        GetComponent<Rigidbody>().useGravity = false;
+
+        Gui_PlayArea.gui.shieldEffect.SetActive(true);
+
+        Invoke("DeActivateShield", Gui_PlayArea.ShieldTimeNeed);
     }
 
     void DeActivateShield()

@@ -195,6 +195,7 @@ public class PopupManager : MonoBehaviour {
 			// The player dictionary is emptied before the rematch so players from the last race
 			// are not kept.
 			MironoMultiManager.mee.allPlayersDict = new Dictionary<string, BasePlayerForMulti>();
+			MironoMultiManager.mee.SendMessage("restartSameMatchClick2");
 			MironoMultiManager.mee.gotoInGame();
 			print ("this is syncing players Now 3");
 
@@ -215,6 +216,10 @@ public class PopupManager : MonoBehaviour {
 			GPGMultiplayer.leaveRoom();
 			print ("jalteria leave roon2");
 		}
+	}
+	public void showRematch()
+	{
+		rematchPrefab.SetActive(true);
 	}
 	public void showLoadAnimBlur()
 	{

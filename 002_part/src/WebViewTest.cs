@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// The one web view of the game, for the more-games page and the banner. It is made hidden once the ad config is
+/// read and lives on the boot object.
+/// </summary>
+public class WebViewTest : MonoBehaviour
+{
+	public static WebViewTest mee;
+	public static bool ismoreGamesShowing = false;
+	public static bool isBannerShowing = false;
+	public WebViewObject webview;
+
+	void Awake()
+	{
+		mee = this;
+	}
+
+	public void InitWebViewWithLinksMirono()
+	{
+		if (webview)
+			return;
+		webview = gameObject.AddComponent<WebViewObject>();
+		webview.SetVisibility(false);
+	}
+
+	public void myStart(bool banner)
+	{
+		if (webview)
+			webview.SetVisibility(true);
+		if (banner)
+			isBannerShowing = true;
+		else
+			ismoreGamesShowing = true;
+	}
+
+	public void hidWebView()
+	{
+		if (webview)
+			webview.SetVisibility(false);
+		ismoreGamesShowing = false;
+	}
+
+	/// <summary>
+	/// Back pressed with nothing showing: the exit more-games page, full screen.
+	/// </summary>
+	public void myStart2()
+	{
+		if (webview)
+		{
+			webview.LoadURL(gameConfigs.moregamelinkExit);
+			webview.SetMargins(0, 0, 0, 0);
+		}
+		myStart(false);
+	}
+}

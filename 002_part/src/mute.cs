@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class mute
+{
+	public static bool mute1;
+}
