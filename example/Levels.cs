@@ -88,7 +88,8 @@ public static class Levels
 		multi.AddComponent<MironoMultiManager>();
 		PopupManager popups = multi.AddComponent<PopupManager>();
 		multi.AddComponent<GPGSMultiplayerEventListener>();
-		Obj("CountryDetection", Vector3.zero, multi).AddComponent<CountryDetection>();
+		CountryDetection country = Obj("CountryDetection", Vector3.zero, multi).AddComponent<CountryDetection>();
+		country.flags = new Texture2D[] { new Texture2D("IN"), new Texture2D("US"), new Texture2D("GB"), new Texture2D("DE") };
 		popups.joiningRoom = Gui("joiningRoom", 0.2f, 0.45f, 400, 160, 1, multi).gameObject;
 		popups.blurBoard = Gui("blurBoard", 0, 0, 720, 1280, 0.5f, multi).gameObject;
 		popups.timerPop = Gui("timerPop", 0.2f, 0.5f, 400, 160, 0, multi).gameObject;
@@ -206,7 +207,7 @@ public static class Levels
 	{
 		GameObject seg = Obj(name, new Vector3(0, 0, z));
 		Box("Ground", new Vector3(0, -0.5f, z + TrackLength / 2), new Vector3(34, 1, TrackLength), false, "Ground", seg);
-		Box("startPoint", new Vector3(0, 1, z + 5), new Vector3(30, 4, 2), true, "startPoint", seg);
+		Box("startPoint", new Vector3(0, 1, z + 8), new Vector3(30, 4, 6), true, "startPoint", seg);
 		themes = new GameObject[8];
 		places = new Transform[8];
 		for (int i = 0; i < 8; i++)
@@ -242,7 +243,11 @@ public static class Levels
 		loop.powerUps = new GameObject[] { Box("Magnet", new Vector3(0, 1, -100), Vector3.one * 2, true, "Magnet"), Box("Shield", new Vector3(0, 1, -100), Vector3.one * 2, true),
 			Box("CoinDoubler", new Vector3(0, 1, -100), Vector3.one * 2, true), Box("Key", new Vector3(0, 1, -100), Vector3.one * 2, true, "Key") };
 		for (int i = 0; i < 4; i++)
-			Box("obstacle" + i, new Vector3(i % 2 == 0 ? 0 : 10, 1, 300 + 250 * i), new Vector3(6, 3, 2), true, "Obstacle").AddComponent<Obstacle>();
+		{
+			GameObject obstacle = Box("obstacle" + i, new Vector3(i % 2 == 0 ? 0 : 10, 1, 300 + 250 * i), new Vector3(6, 3, 2), true, "Obstacle");
+			obstacle.AddComponent<Rigidbody>().isKinematic = true;
+			obstacle.AddComponent<Obstacle>();
+		}
 		Box("slideObstacle", new Vector3(-10, 3, 900), new Vector3(6, 2, 2), true, "SlideObstacle");
 		GameObject booster = Box("booster", new Vector3(0, 1, 700), Vector3.one * 2, true);
 		booster.AddComponent<Rigidbody>().isKinematic = true;

@@ -306,7 +306,8 @@ namespace UnityEngine
 		}
 		public static void LoadFirstLevel() { Application.LoadLevel(0); World.Frame(); }
 		public static void Frame() { World.Frame(); }
-		public static void Run(float seconds) { for (float t = 0; t < seconds; t += 0.02f) World.Frame(); }
+		/// <summary>Runs the frames of that many seconds at the unscaled step.</summary>
+		public static void Run(float seconds) { for (int i = Mathf.RoundToInt(seconds / 0.02f); i > 0; i--) World.Frame(); }
 		public static void Press(float x, float y) { Input.mouse = new Vector3(x, y, 0); Input.down = Input.held = true; }
 		public static void Move(float x, float y) { Input.mouse = new Vector3(x, y, 0); }
 		public static void Release() { Input.up = true; Input.held = false; }
