@@ -176,9 +176,7 @@ namespace UnityEngine
 			List<GameObject> targets = new List<GameObject> { self.gameObject };
 			Rigidbody r = self.attachedRigidbody;
 			if (r && r.gameObject != self.gameObject) targets.Add(r.gameObject);
-			foreach (GameObject g in targets)
-				foreach (Component c in g.components.ToArray())
-					if (c is MonoBehaviour && ((Behaviour)c).Live) World.Call(c, message, arg, true);
+			foreach (GameObject g in targets) World.Message(g, message, arg, true);
 		}
 	}
 }

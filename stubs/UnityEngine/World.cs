@@ -210,11 +210,11 @@ namespace UnityEngine
 			}
 			if (Camera.main != null)
 				foreach (GameObject g in objects.ToArray())
-					if (!g.seen && g.activeInHierarchy && g.renderer != null) { g.seen = true; Send(g, "OnBecameVisible", null, false, true); }
+					if (!g.seen && g.activeInHierarchy && g.renderer != null) { g.seen = true; Message(g, "OnBecameVisible", null, false); }
 			if (Input.GetMouseButtonDown(0) && Camera.main != null)
 			{
 				RaycastHit hit;
-				if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) Send(hit.collider.gameObject, "OnMouseDown", null, false, true);
+				if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) Message(hit.collider.gameObject, "OnMouseDown", null, false);
 			}
 			Each("FixedUpdate");
 			Physics.Step();
@@ -240,7 +240,8 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (pendingLevel != null) LoadPending();
 		}
-		static void Send(GameObject g, string name, object arg, bool hasArg, bool quiet)
+		/// <summary>An engine message: to the enabled behaviours of an active object, none needed.</summary>
+		internal static void Message(GameObject g, string name, object arg, bool hasArg)
 		{
 			foreach (Component c in g.components.ToArray())
 				if (c is MonoBehaviour && ((Behaviour)c).Live) Call(c, name, arg, hasArg);
@@ -255,7 +256,7 @@ namespace UnityEngine
 				if (want.Equals(l.Key) || want.Equals(l.Value.Key)) index = l.Key;
 			if (index < 0) { Debug.LogError("Level '" + want + "' couldn't be loaded because it has not been added to the build settings."); return; }
 			List<GameObject> survivors = objects.Where(g => g.transform.parent == null && g.keep).ToList();
-			foreach (GameObject g in objects.ToArray()) if (g.transform.root.gameObject.keep == false && !g.destroyed && g.transform.parent == null) DestroyNow(g);
+			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
 			behaviours.RemoveAll(b => b.destroyed);
 			invokes.RemoveAll(p => p.owner.destroyed);
 			routines.RemoveAll(r => r.owner.destroyed);
@@ -266,7 +267,7 @@ namespace UnityEngine
 			building = false;
 			foreach (Behaviour b in deferred.ToArray()) if (b.go.activeInHierarchy) Awake(b);
 			deferred.Clear();
-			foreach (GameObject g in survivors) if (!g.destroyed) foreach (Transform t in Everything(g.transform)) Send(t.gameObject, "OnLevelWasLoaded", index, true, true);
+			foreach (GameObject g in survivors) if (!g.destroyed) foreach (Transform t in Everything(g.transform)) Message(t.gameObject, "OnLevelWasLoaded", index, true);
 		}
 		static IEnumerable<Transform> Everything(Transform t)
 		{
