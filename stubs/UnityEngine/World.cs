@@ -235,8 +235,9 @@ namespace UnityEngine
 			}
 			Each("LateUpdate");
 			Each("OnGUI");
-			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
-				if (Time.time >= d.Value) { destroyQueue.Remove(d); if (!d.Key.destroyed) DestroyNow(d.Key); }
+			KeyValuePair<Object, float>[] due = destroyQueue.Where(d => Time.time >= d.Value).ToArray();
+			foreach (KeyValuePair<Object, float> d in due) { destroyQueue.Remove(d); if (!d.Key.destroyed) DestroyNow(d.Key); }
+			if (due.Length > 0) behaviours.RemoveAll(b => b.destroyed);
 			Input.EndFrame();
 			if (pendingLevel != null) LoadPending();
 		}
