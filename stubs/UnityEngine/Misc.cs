@@ -52,9 +52,10 @@ namespace UnityEngine
 				return null;
 			}
 		}
+		float HalfTan { get { return Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2); } }
 		Vector3 Through(float vx, float vy)
 		{
-			float t = Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
+			float t = HalfTan;
 			return transform.forward + transform.right * ((2 * vx - 1) * t * aspect) + transform.up * ((2 * vy - 1) * t);
 		}
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, Through(position.x / Screen.width, position.y / Screen.height)); }
@@ -62,7 +63,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float t = Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
+			float t = HalfTan;
 			return new Vector3((l.x / (l.z * t * aspect) + 1) / 2 * Screen.width, (l.y / (l.z * t) + 1) / 2 * Screen.height, l.z);
 		}
 	}

@@ -105,7 +105,7 @@ namespace UnityEngine
 			{
 				bool more;
 				try { more = r.stack.Peek().MoveNext(); }
-				catch (Exception e) { Debug.LogError(e); more = false; r.stack.Clear(); break; }
+				catch (Exception e) { Debug.LogError(e); r.stack.Clear(); break; }
 				if (!more) { r.stack.Pop(); continue; }
 				object y = r.stack.Peek().Current;
 				if (y is WWW) continue;
@@ -128,8 +128,7 @@ namespace UnityEngine
 			GameObject root = (GameObject)map[src];
 			root.transform.parent = null;
 			root.name = src.name + "(Clone)";
-			foreach (GameObject g in made) foreach (Component c in g.components) if (c is Behaviour) { behaviours.Add((Behaviour)c); }
-			AwakeHierarchy(root);
+			foreach (GameObject g in made) foreach (Component c in g.components) Added(c);
 			return original is GameObject ? root : (Object)map[original];
 		}
 		static void Copy(GameObject src, Dictionary<object, object> map, List<GameObject> made)
