@@ -88,6 +88,7 @@ public static class Levels
 		multi.AddComponent<MironoMultiManager>();
 		PopupManager popups = multi.AddComponent<PopupManager>();
 		multi.AddComponent<GPGSMultiplayerEventListener>();
+		Obj("MironoTest1", Vector3.zero, multi).AddComponent<MironoTest1>();
 		CountryDetection country = Obj("CountryDetection", Vector3.zero, multi).AddComponent<CountryDetection>();
 		country.flags = new Texture2D[] { new Texture2D("IN"), new Texture2D("US"), new Texture2D("GB"), new Texture2D("DE") };
 		popups.joiningRoom = Gui("joiningRoom", 0.2f, 0.45f, 400, 160, 1, multi).gameObject;
@@ -97,7 +98,7 @@ public static class Levels
 		popups.connectionFailPop = Gui("connectionFailPop", 0.17f, 0.45f, 480, 180, 1, multi).gameObject;
 		popups.loadingscreen = Gui("loadingscreen", 0.25f, 0.3f, 360, 120, 1, multi).gameObject;
 		popups.waitingPop = Gui("waitingPop", 0.2f, 0.45f, 400, 160, 1, multi).gameObject;
-		popups.waitingPopClose = Gui("waitingPopClose", 0.75f, 0.58f, 60, 60, 1, multi).gameObject;
+		popups.waitingPopClose = Gui("waitingPopClose", 0.75f, 0.47f, 60, 60, 1, multi).gameObject;
 		GameObject rematch = Obj("rematchPrefab", Vector3.zero, multi);
 		Gui("rematchBox", 0.2f, 0.4f, 400, 200, 1, rematch);
 		Gui("rematchPopYes", 0.25f, 0.42f, 120, 60, 1, rematch);
@@ -248,8 +249,8 @@ public static class Levels
 			obstacle.AddComponent<Rigidbody>().isKinematic = true;
 			obstacle.AddComponent<Obstacle>();
 		}
-		Box("slideObstacle", new Vector3(-10, 3, 900), new Vector3(6, 2, 2), true, "SlideObstacle");
-		GameObject booster = Box("booster", new Vector3(0, 1, 700), Vector3.one * 2, true);
+		Box("slideObstacle", new Vector3(0, 2, 600), new Vector3(6, 2, 2), true, "SlideObstacle");
+		GameObject booster = Box("booster", new Vector3(15, 1, 700), Vector3.one * 2, true);
 		booster.AddComponent<Rigidbody>().isKinematic = true;
 		booster.AddComponent<Booster>();
 		loop.booster = booster;

@@ -34,6 +34,7 @@ public static class Program
 				case "byte": PlayGamesServer.PeerSays(w[1], new[] { (byte)w[2][0] }); Host.Frame(); break;
 				case "leave": PlayGamesServer.PeerLeaves(w[1]); Host.Frame(); break;
 				case "lose": PlayGamesServer.LoseRoom(); Host.Frame(); break;
+				case "java": Host.UnitySendMessage(w[1], w[2], string.Join(" ", w.Skip(3))); Host.Frame(); break;
 				default: Console.WriteLine("unknown command " + w[0]); break;
 			}
 		}

@@ -15,7 +15,7 @@ public class BootAndAdsTests
 		Assert.Contains("gamexml/timuzerror/", Analytics.gua.hits);
 		Assert.Equal("http://moregames.example/mg/portrait.html", gameConfigs.moregameLinkNormal);
 		Assert.False(WebViewTest.mee.webview.visibility);
-		Assert.Contains("86400 Tap to run now..", PushNotificationsAndroid.scheduled);
+		Assert.Equal(new[] { "86400 Tap to run now.." }, PushNotificationsAndroid.scheduled);
 	}
 
 	[Fact]
@@ -112,15 +112,20 @@ public class BootAndAdsTests
 	public void BackKey_ClosesMoreGamesAndBringsTheBannerBack_ElseShowsTheExitPage()
 	{
 		Play.Boot();
-		Host.Key(KeyCode.Escape);
-		Host.Frame();
-		Assert.True(WebViewTest.ismoreGamesShowing);
-		Assert.Equal("http://moregames.example/mg/exit_portrait.html", WebViewTest.mee.webview.url);
-		WebViewTest.isBannerShowing = true;
+		WebViewObject view = WebViewTest.mee.webview;
+		gameConfigs.showBanner();
+		Play.TapObject("moreGames");
 		Host.Key(KeyCode.Escape);
 		Host.Frame();
 		Assert.False(WebViewTest.ismoreGamesShowing);
-		Assert.True(WebViewTest.mee.webview.visibility);
+		Assert.True(view.visibility);
+		Assert.Equal(gameConfigs.bannerHtmlLink, view.url);
+		Assert.Equal(new[] { 0, 1280 - 1280 / 100 * 18, 0, 0 }, view.margins);
+		Host.Key(KeyCode.Escape);
+		Host.Frame();
+		Assert.True(WebViewTest.ismoreGamesShowing);
+		Assert.Equal("http://moregames.example/mg/exit_portrait.html", view.url);
+		Assert.Equal(new[] { 0, 0, 0, 0 }, view.margins);
 	}
 
 	[Fact]

@@ -109,8 +109,8 @@ public class MenuTests
 	{
 		Play.ToCharacterSelect("singlePlayer");
 		Play.TapObject("Player2");
-		Assert.Equal("Player2", characterSelectioNEW.charSelected);
-		Assert.Equal("Player2", MironoMultiManager.bikeToLoad);
+		Assert.Equal("Player1", characterSelectioNEW.charSelected);
+		Assert.Equal("Player1", MironoMultiManager.bikeToLoad);
 		PlayerPrefs.SetInt(GameEnums.Coins, 150);
 		Play.TapObject("playOrBuy");
 		Assert.Equal("false", PlayerPrefs.GetString(GameEnums.Char2Unlocked));
@@ -119,6 +119,7 @@ public class MenuTests
 		Play.TapObject("playOrBuy");
 		Assert.Equal("true", PlayerPrefs.GetString(GameEnums.Char2Unlocked));
 		Assert.Equal(50, PlayerPrefs.GetInt(GameEnums.Coins));
+		Assert.Equal("Player2", MironoMultiManager.bikeToLoad);
 		Play.TapObject("playOrBuy");
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal("Player2", LoopTrackCs.looptrackCs.ChartoLoad);

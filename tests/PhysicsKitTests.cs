@@ -140,11 +140,14 @@ public class PhysicsKitTests
 		Assert.True(Projectile.GetProjectileRotation(Vector3.zero, new Vector3(-10, 0, 10), 20, true, out eulers));
 		Assert.Equal(-(90 - 0.5f * Mathf.Asin(Mathf.Sqrt(200) * 9.81f / 400) * Mathf.Rad2Deg), eulers.x, 3);
 		Assert.Equal(270 - (-45), eulers.y, 3);
+		Assert.True(Projectile.GetProjectileRotation(Vector3.zero, new Vector3(0, 0, 10), 20, false, out eulers));
+		Assert.Equal(0, eulers.y, 3);
 		ProjectileInfo info;
-		Assert.True(Projectile.GetProjectileRotationWithInfo(Vector3.zero, new Vector3(10, 0, 0), 20, false, out info));
+		Assert.True(Projectile.GetProjectileRotationWithInfo(Vector3.zero, new Vector3(0, 0, -10), 20, false, out info));
+		Assert.Equal(180, info.EulerAngles.y, 3);
 		float up = 20 * Mathf.Sin(low * Mathf.Deg2Rad);
 		Assert.Equal(2 * up / 9.81f, info.FlightTime, 3);
-		Assert.Equal(up * up / 9.81f, info.MaximumHeightReached, 3);
+		Assert.Equal(up * up / (2 * 9.81f), info.MaximumHeightReached, 3);
 		Assert.False(Projectile.GetProjectileRotation(Vector3.zero, new Vector3(100, 0, 0), 20, false, out eulers));
 		Assert.Equal(Vector3.zero, eulers);
 		Assert.False(Projectile.GetProjectileRotationWithInfo(Vector3.zero, new Vector3(100, 0, 0), 20, false, out info));

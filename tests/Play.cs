@@ -109,10 +109,10 @@ static class Play
 
 	public static List<string> Sent { get { return GPGMultiplayer.sent.Select(m => Encoding.UTF8.GetString(m)).ToList(); } }
 
-	/// <summary>Puts an object just ahead of the runner, in its lane, and runs a few frames.</summary>
+	/// <summary>Puts an object just ahead of the runner, in its lane at its own height, and runs a few frames.</summary>
 	public static void Meet(GameObject thing, PlyerMStright runner)
 	{
-		thing.transform.position = new Vector3(runner.myplayer.transform.position.x, 1, runner.transform.position.z + 3);
+		thing.transform.position = new Vector3(runner.myplayer.transform.position.x, thing.transform.position.y, runner.transform.position.z + 3);
 		Host.Run(0.1f);
 	}
 

@@ -170,9 +170,11 @@ public class RaceTests
 	public void Leaving_WaitingCloseLeavesTheRoomALostRoomFailsToGameModeAPeerLeavingIsLogged()
 	{
 		Play.ToCharacterSelect("runWithFriends");
+		PlayerPrefs.SetString(GameEnums.Char3Unlocked, "true");
 		PlayGamesServer.ConnectRoom();
 		Play.TapObject("playOrBuy");
 		Play.TapGui("waitingPopClose");
+		Assert.Equal("Player1", characterSelectioNEW.charSelected);
 		Assert.Contains("leaveRoom", GPGMultiplayer.calls);
 		Assert.Equal("GameMode", Application.loadedLevelName);
 
@@ -238,10 +240,8 @@ public class RaceTests
 	[Fact]
 	public void JavaCallback_KeepsTheMailId()
 	{
-		Play.Boot();
-		GameObject bridge = new GameObject("MironoTest1");
-		bridge.AddComponent<MironoTest1>();
-		bridge.SendMessage("fromJavaCall", "runner@example.com");
+		Play.ToGameMode();
+		Host.UnitySendMessage("MironoTest1", "fromJavaCall", "runner@example.com");
 		Assert.Equal("runner@example.com", MironoTest1.MyMailID);
 	}
 }

@@ -144,7 +144,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Fall_OnAnObstacleKeepsTheBestDistanceAndGoesToTryAgain()
+	public void Fall_OnAnObstacleKeepsTheBestDistanceAndGoesToTryAgain_AReplayStartsAfresh()
 	{
 		PlyerMStright runner = Play.SingleRun();
 		Host.Run(1);
@@ -154,6 +154,17 @@ public class RunTests
 		Assert.Equal(SmoothFollowCs.mee.distanceTraveled, PlayerPrefs.GetInt(GameEnums.Distance));
 		Assert.True(SmoothFollowCs.mee.distanceTraveled > 0);
 		Host.Run(2);
+		Assert.Equal("TryAgain", Application.loadedLevelName);
+		Play.TapObject("replay");
+		Play.TapObject("singlePlayer");
+		Play.TapObject("playOrBuy");
+		Host.Run(0.1f);
+		Assert.NotSame(runner, PlyerMStright.playerStraight);
+		Assert.False(PlyerMStright.playerStraight.anim.GetBool("Dead"));
+		Assert.Empty(PlyerMStright.playerStraight.rigidbody.forces);
+		while (PlyerMStright.playerStraight.transform.position.z < 575) Host.Frame();
+		Host.Swipe(360, 600, 360, 400);
+		Host.Run(6);
 		Assert.Equal("TryAgain", Application.loadedLevelName);
 	}
 

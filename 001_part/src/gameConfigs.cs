@@ -197,6 +197,7 @@ public class gameConfigs : MonoBehaviour
 			// copy.
 			StartCoroutine(loadBackupUrl()); //url...
 			Analytics.gua.sendEventHit("gamexml", "s3error", null, -1);
+			yield break;
 		} 
 		// With the default AdmobTimer of 90 the next ad is requested 75 seconds after one is
 		// shown, ahead of the 90-second gap.

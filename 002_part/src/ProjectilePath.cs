@@ -45,9 +45,9 @@ public class Projectile {
 		Vector3 DestinationComputed = Destination;
 		DestinationComputed.y = 0;//reset y
 		// Atan folds opposite directions together, so the branch below picks the quadrant. Equal x
-		// values divide by zero and give an angle of ±90 from Atan.
+		// values divide by zero and give an angle of ±90 from Atan, which the >= test keeps in quadrant 1&4.
 		float ydegree = (Mathf.Atan((DestinationComputed.z - SourceLocationComputed.z) / (DestinationComputed.x - SourceLocationComputed.x))) * Mathf.Rad2Deg;//calculating Y rotation
-		if (DestinationComputed.x > SourceLocationComputed.x){	ydegree = 90 - ydegree;}//Quadrant 1&4
+		if (DestinationComputed.x >= SourceLocationComputed.x){	ydegree = 90 - ydegree;}//Quadrant 1&4
 		
 		else{ydegree = 270-ydegree;}//Quadrant 2&3
 		
@@ -94,7 +94,7 @@ public class Projectile {
 		Vector3 DestinationComputed = Destination;
 		DestinationComputed.y = 0;//reset y
 		float ydegree = (Mathf.Atan((DestinationComputed.z - SourceLocationComputed.z) / (DestinationComputed.x - SourceLocationComputed.x))) * Mathf.Rad2Deg;//calculating Y rotation
-		if (DestinationComputed.x > SourceLocationComputed.x){	ydegree = 90 - ydegree;}//Quadrant 1&4
+		if (DestinationComputed.x >= SourceLocationComputed.x){	ydegree = 90 - ydegree;}//Quadrant 1&4
 		
 		else{ydegree = 270-ydegree;}//Quadrant 2&3
 		
@@ -103,8 +103,8 @@ public class Projectile {
 		// Time of flight is 2v·sinθ/g on level ground. For example, v=10, θ=30 and g=9.81 give
 		// about 1.02 s.
 		projectileInfo.FlightTime = (2 * maximumProjectileSpeed * Mathf.Sin (degreesPopularisedByTheFamousPhilosopherFawkes * Mathf.Deg2Rad))/-Physics.gravity.y;
-		// Peak height is (v·sinθ)²/g, which leaves out the usual factor of 1/2.
-		projectileInfo.MaximumHeightReached = Mathf.Pow(maximumProjectileSpeed * Mathf.Sin (degreesPopularisedByTheFamousPhilosopherFawkes * Mathf.Deg2Rad),2)/-Physics.gravity.y;
+		// Peak height is (v·sinθ)²/(2g).
+		projectileInfo.MaximumHeightReached = Mathf.Pow(maximumProjectileSpeed * Mathf.Sin (degreesPopularisedByTheFamousPhilosopherFawkes * Mathf.Deg2Rad),2)/(-2 * Physics.gravity.y);
 		Debug.Log(projectileInfo.FlightTime + "s");
 		return true;
 	}

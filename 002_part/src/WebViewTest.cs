@@ -24,8 +24,16 @@ public class WebViewTest : MonoBehaviour
 		webview.SetVisibility(false);
 	}
 
+	/// <summary>
+	/// Shows the view: the banner page at the bottom, or more games as loaded by the caller.
+	/// </summary>
 	public void myStart(bool banner)
 	{
+		if (webview && banner)
+		{
+			webview.LoadURL(gameConfigs.bannerHtmlLink);
+			webview.SetMargins(0, Screen.height - Screen.height / 100 * 18, 0, 0);
+		}
 		if (webview)
 			webview.SetVisibility(true);
 		if (banner)

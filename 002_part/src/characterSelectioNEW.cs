@@ -15,6 +15,7 @@ public class characterSelectioNEW : MonoBehaviour
 
 	RaycastHit hit = new RaycastHit();
 	Ray ray;
+	int shown;
 
 	void Start()
 	{
@@ -70,11 +71,18 @@ public class characterSelectioNEW : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Shows a character; only an unlocked one becomes the one that plays.
+	/// </summary>
 	void select(int i)
 	{
-		charSelected = characters[i].name;
-		MironoMultiManager.bikeToLoad = charSelected;
-		print("balatm selected " + charSelected + " unlocked=" + isUnlocked(i));
+		shown = i;
+		print("balatm selected " + characters[i].name + " unlocked=" + isUnlocked(i));
+		if (isUnlocked(i))
+		{
+			charSelected = characters[i].name;
+			MironoMultiManager.bikeToLoad = charSelected;
+		}
 	}
 
 	/// <summary>
@@ -91,7 +99,7 @@ public class characterSelectioNEW : MonoBehaviour
 
 	void playOrBuyClick()
 	{
-		int i = System.Array.FindIndex(characters, c => c.name == charSelected);
+		int i = shown;
 		if (!isUnlocked(i))
 		{
 			int coins = PlayerPrefs.GetInt(GameEnums.Coins);
@@ -99,11 +107,12 @@ public class characterSelectioNEW : MonoBehaviour
 			{
 				PlayerPrefs.SetInt(GameEnums.Coins, coins - prices[i]);
 				PlayerPrefs.SetString(i == 1 ? GameEnums.Char2Unlocked : GameEnums.Char3Unlocked, "true");
-				print("balatm bought " + charSelected);
+				print("balatm bought " + characters[i].name);
+				select(i);
 			}
 			else
 			{
-				print("balatm not enough coins for " + charSelected);
+				print("balatm not enough coins for " + characters[i].name);
 			}
 			return;
 		}

@@ -147,8 +147,8 @@ namespace UnityEngine
 			}
 			foreach (Transform t in src.transform.children) Copy(t.gameObject, map, made);
 		}
-		// Fields of the copies that point into the original hierarchy point at the matching copies; arrays and
-		// lists are copied, as Unity's serialisation does.
+		// Fields of the copies that point into the original hierarchy point at the matching copies; arrays, lists
+		// and dictionaries are copied, so each copy has its own state, as in Unity.
 		static void Remap(object copy, Dictionary<object, object> map)
 		{
 			for (Type t = copy.GetType(); t != null && t != typeof(object); t = t.BaseType)
@@ -163,11 +163,17 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) { object e = a.GetValue(i); if (e != null && map.TryGetValue(e, out m)) a.SetValue(m, i); }
 						f.SetValue(copy, a);
 					}
-					else if (v is IList && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
+					else if (v is IList && v.GetType().IsGenericType)
 					{
 						IList l = (IList)Activator.CreateInstance(v.GetType());
 						foreach (object e in (IList)v) l.Add(e != null && map.TryGetValue(e, out m) ? m : e);
 						f.SetValue(copy, l);
+					}
+					else if (v is IDictionary && v.GetType().IsGenericType)
+					{
+						IDictionary d = (IDictionary)Activator.CreateInstance(v.GetType());
+						foreach (DictionaryEntry e in (IDictionary)v) d[e.Key] = e.Value;
+						f.SetValue(copy, d);
 					}
 				}
 		}
@@ -317,6 +323,13 @@ namespace UnityEngine
 		public static void Key(KeyCode key) { Input.keys.Add(key); }
 		public static void Tilt(float x) { Input.acceleration = new Vector3(x, 0, 0); }
 		public static void ScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
+		/// <summary>The Android side's UnitySendMessage: the method of the object of that name gets the text.</summary>
+		public static void UnitySendMessage(string objectName, string methodName, string message)
+		{
+			GameObject g = GameObject.Find(objectName);
+			if (g) g.SendMessage(methodName, message);
+			else Debug.LogError("UnitySendMessage: object " + objectName + " not found");
+		}
 		public static void Reset() { World.Reset(); }
 		public static List<string> OpenedUrls { get { return World.opened; } }
 		public static List<string> AndroidCalls { get { return World.androidCalls; } }
