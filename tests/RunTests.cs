@@ -162,7 +162,7 @@ public class RunTests
 		Assert.NotSame(runner, PlyerMStright.playerStraight);
 		Assert.False(PlyerMStright.playerStraight.anim.GetBool("Dead"));
 		Assert.Empty(PlyerMStright.playerStraight.rigidbody.forces);
-		while (PlyerMStright.playerStraight.transform.position.z < 575) Host.Frame();
+		for (int i = 0; i < 250 && PlyerMStright.playerStraight.transform.position.z < 575; i++) Host.Frame();
 		Host.Swipe(360, 600, 360, 400);
 		Host.Run(6);
 		Assert.Equal("TryAgain", Application.loadedLevelName);

@@ -29,13 +29,15 @@ public class WebViewTest : MonoBehaviour
 	/// </summary>
 	public void myStart(bool banner)
 	{
-		if (webview && banner)
-		{
-			webview.LoadURL(gameConfigs.bannerHtmlLink);
-			webview.SetMargins(0, Screen.height - Screen.height / 100 * 18, 0, 0);
-		}
 		if (webview)
+		{
+			if (banner)
+			{
+				webview.LoadURL(gameConfigs.bannerHtmlLink);
+				webview.SetMargins(0, Screen.height - Screen.height / 100 * 18, 0, 0);
+			}
 			webview.SetVisibility(true);
+		}
 		if (banner)
 			isBannerShowing = true;
 		else
