@@ -237,7 +237,7 @@ public class gameConfigs : MonoBehaviour
 		}
 		
 		localnotif();
-		if(gameName == "gameName")
+		if(gameName == "yourgamename")
 		{
 			Debug.LogError("hellloo error gamename not mentioned...");
 		}
@@ -345,7 +345,7 @@ public class gameConfigs : MonoBehaviour
 		}
 		
 		localnotif();
-		if(gameName == "gameName")
+		if(gameName == "yourgamename")
 		{
 			Debug.LogError("hellloo error gamename not mentioned...");
 		}
