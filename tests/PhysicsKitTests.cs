@@ -27,6 +27,9 @@ public class PhysicsKitTests
 	{
 		Host.Reset();
 		PlanetaryGravity gravity = Planet();
+		gravity.gameObject.layer = 8;
+		gravity.gameObject.AddComponent<SphereCollider>();
+		gravity.gameObject.AddComponent<Rigidbody>();
 		Rigidbody near = Body("near", new Vector3(2, 0, 0), 8).rigidbody, far = Body("far", new Vector3(4, 0, 0), 8).rigidbody;
 		Rigidbody outside = Body("outside", new Vector3(30, 0, 0), 8).rigidbody, other = Body("other", new Vector3(1, 0, 0)).rigidbody;
 		Host.Frame();
@@ -34,6 +37,7 @@ public class PhysicsKitTests
 		Assert.Equal(new Vector3(-2.5f, 0, 0), far.forces[0]);
 		Assert.Empty(outside.forces);
 		Assert.Empty(other.forces);
+		Assert.Empty(gravity.rigidbody.forces);
 		gravity.gravityType = PlanetaryGravity.GravityType.AntiGravity;
 		Host.Frame();
 		Assert.Equal(new Vector3(5, 0, 0), near.forces[1]);
@@ -104,7 +108,11 @@ public class PhysicsKitTests
 		box.AddComponent<BoxCollider>();
 		box.AddComponent<Rigidbody>();
 		BuoyancyObject buoyant = box.AddComponent<BuoyancyObject>();
+		GameObject kept = (GameObject)Object.Instantiate(box);
+		kept.GetComponent<BuoyancyObject>().DeactiveUponInvisibiltiy = false;
 		Host.Frame();
+		Assert.False(kept.rigidbody.isKinematic);
+		Assert.True(kept.collider.enabled);
 		Assert.True(fluid.collider.isTrigger);
 		Assert.Equal(2, buoyant.VolumeOfObject, 4);
 		Assert.True(box.rigidbody.isKinematic);

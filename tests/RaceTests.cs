@@ -46,6 +46,22 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void RoomAndNames_NamesInBeforeTheConnectStartTheRaceOnce()
+	{
+		Play.ToCharacterSelect("runWithFriends");
+		PlayGamesServer.PeerJoins("p1", "Bob");
+		PlayGamesServer.PeerSays("p1", "oppchar_Player2");
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		PlayGamesServer.ConnectRoom();
+		Console.SetOut(console);
+		Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("balatm got all characters"));
+		Host.Frame();
+		Assert.Equal("Game", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void Invitation_AcceptedFromTheInboxJoinsSendsTheOwnNameAndWaitsForAllNames()
 	{
 		Play.ToGameMode();
@@ -102,6 +118,10 @@ public class RaceTests
 		Assert.Equal(0, Play.Peer.currentIndex);
 		PlayGamesServer.PeerSays("p1", "sync_(20.0, 1.0, 900.0)");
 		Assert.Equal(300, Play.Peer.transform.position.z);
+		GameObject key = Play.Find("Key");
+		key.transform.position = new Vector3(Play.Peer.myplayer.transform.position.x, key.transform.position.y, 303);
+		Host.Run(0.1f);
+		Assert.Equal(0, PlayerPrefs.GetInt(GameEnums.Keys));
 		Host.Run(2.1f);
 		Assert.Contains(Play.Sent, m => m.StartsWith("sync_"));
 		PlayGamesServer.PeerSays("p1", "flag_US");

@@ -41,6 +41,7 @@ public class BuoyancyObject : MonoBehaviour {
 		
 		//In start re initilize last velocity at 0 because all buoyant objects does not spawn at exact level of Y = 0
 		//eg.. two spheres spawned at differnt location with different Y pos
+		if(DeactiveUponInvisibiltiy)
 		SetPhysics(false);
 	}
 	

@@ -737,8 +737,6 @@ public class MironoMultiManager : MonoBehaviour {
 							
 							print(requiredPlayerstoStart+"balatm you must be sender111 lvlNo="+currentThemename);
 							
-							addCharNames(GPGMultiplayer.getCurrentPlayerParticipantId(),characterSelectioNEW.charSelected);
-							
 							print("jalteria test is 3");
 							
 							tellToAll("oppchar_"+bikeToLoad+"_"+levelNoMulti+"_"+requiredPlayerstoStart);
@@ -752,8 +750,6 @@ public class MironoMultiManager : MonoBehaviour {
 							currentThemename = levelNoMulti.ToString();
 							
 							print(requiredPlayerstoStart+"balatm you must be sender222 lvlNo="+currentThemename);
-							
-							addCharNames(GPGMultiplayer.getCurrentPlayerParticipantId(),characterSelectioNEW.charSelected);
 							
 							print("jalteria test is 5");
 							

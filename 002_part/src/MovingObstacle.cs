@@ -39,6 +39,7 @@ public class MovingObstacle : MonoBehaviour {
 				if(!loop)
 				{
 					enabled = false;
+					return;
 				}
 			}
 		}

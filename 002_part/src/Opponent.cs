@@ -177,13 +177,12 @@ public class Opponent : BasePlayerForMulti
     {
         if (!isGround)
         {
-            // Below y = -4 off ground counts as a fall; this repeats every frame while the
-            // condition holds, starting a coroutine each time.
-            if (transform.position.y < -4)
+            // Below y = -4 off ground counts as a fall, once until Restart2 clears feltDown.
+            if (transform.position.y < -4 && !feltDown)
             {
                 StartCoroutine(FallDown());
-                waterPartcls.transform.position = fallPos;
                 fallPos = myplayer.transform.position - new Vector3(0, 2, 0);
+                waterPartcls.transform.position = fallPos;
                 feltDown = true;
             }
         }
@@ -279,6 +278,7 @@ public class Opponent : BasePlayerForMulti
 	}
 	public void Restart2 ()
 	{
+		feltDown = false;
 		// Within 200 units of the hero the rival returns to its last start point; farther away it
 		// stays in place at y = -10.
 		if (  Vector3.Distance(transform.position,LoopTrackCs.MyHeroTransform.position)<  200) {
@@ -376,9 +376,6 @@ public class Opponent : BasePlayerForMulti
 		if(cold.gameObject.name=="camNormalTrigger")
 		{
 			StartCoroutine(getCameraDown());
-		}
-		if(cold.tag=="Key"){
-			PlayerPrefs.SetInt(GameEnums.Keys,PlayerPrefs.GetInt(GameEnums.Keys)+1);
 		}
 		if(cold.tag=="Ramp"){
 			SmoothFollowCs.mee.runOnGround = false;

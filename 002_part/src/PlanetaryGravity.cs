@@ -20,12 +20,12 @@ public class PlanetaryGravity : MonoBehaviour {
 
     void FixedUpdate () {
         // Only colliders on layerMask within RangeOfGravity are pulled; those without a rigidbody
-        // are skipped.
+        // and the planet's own body are skipped.
         Collider[] colliders = Physics.OverlapSphere(myTransform.position,RangeOfGravity,layerMask);
 
         foreach(Collider col in colliders)
         {
-            if(col.rigidbody)
+            if(col.rigidbody && col.rigidbody != this.rigidbody)
             {
                 Rigidbody rigidbody = col.rigidbody;
                 Transform transform = col.transform;

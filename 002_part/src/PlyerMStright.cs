@@ -364,16 +364,15 @@ public class PlyerMStright : BasePlayerForMulti
 
             if (isGround == false)
             {
-                // Falling below y = -4 while not grounded counts as a fall. The check runs every
-                // frame until FallDown sets StopRun, so several coroutines can start within 0.1 s.
-                if (transform.position.y < -4f)
+                // Falling below y = -4 while not grounded counts as a fall, once until Restart2
+                // clears feltDown.
+                if (transform.position.y < -4f && !feltDown)
                 {
                     StartCoroutine(FallDown());
-                    // The splash is placed at the position stored on the previous frame, and
-                    // fallPos is then updated for the next one.
+                    // The splash is placed 2 below the runner's model.
+                    fallPos = myplayer.transform.position + new Vector3(0, -2, 0);
                     waterPartcls.transform.position = fallPos;
                     waterPartcls.emit = true;
-                    fallPos = myplayer.transform.position + new Vector3(0, -2, 0);
                     feltDown = true;
 
                 }
@@ -543,6 +542,7 @@ public class PlyerMStright : BasePlayerForMulti
     /// </summary>
     public void Restart2()
     {
+        feltDown = false;
         StopRun = false;
         transform.rigidbody.useGravity = true;
         StartCoroutine(comeDown(.1f));

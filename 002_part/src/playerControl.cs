@@ -85,12 +85,12 @@ public class playerControl : MonoBehaviour
 			// The body is kept clampBorderOffset units inside both edges.
 			if(pos.x<camRight+clampBorderOffset)
 			{
-				rig.velocity=new Vector3(0,rig.position.y,rig.position.z);
+				rig.velocity=new Vector3(0,rig.velocity.y,rig.velocity.z);
 				rig.position=new Vector3(camRight+clampBorderOffset,rig.position.y,rig.position.z);
 			}
 			else if(pos.x>camLeft-clampBorderOffset)
 			{
-				rig.velocity=new Vector3(0,rig.position.y,rig.position.z);
+				rig.velocity=new Vector3(0,rig.velocity.y,rig.velocity.z);
 				rig.position=new Vector3(camLeft-clampBorderOffset,rig.position.y,rig.position.z);
 			}
 		}
