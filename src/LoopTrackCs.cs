@@ -251,10 +251,10 @@ public class LoopTrackCs : MonoBehaviour
 		// Screen.width*w/480 by Screen.width*h/480. For example, a 48x96 texture on a 960-wide
 		// screen becomes 96x192.
 		this.buttoncalculations(this.miniMapBorder.gameObject.guiTexture.pixelInset.width, this.miniMapBorder.gameObject.guiTexture.pixelInset.height, 480f, 1280f);
-		this.miniMapBorder.pixelInset = new Rect(0f, 0f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+		this.miniMapBorder.pixelInset = new Rect(0f, 0f, Screen.width / this.ydashval, Screen.width / this.zval);
 		this.miniMapPlayer = GameObject.Find("miniMapPlayer").guiTexture;
 		this.buttoncalculations(this.miniMapPlayer.gameObject.guiTexture.pixelInset.width, this.miniMapPlayer.gameObject.guiTexture.pixelInset.height, 480f, 1280f);
-		this.miniMapPlayer.pixelInset = new Rect(0f, 0f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+		this.miniMapPlayer.pixelInset = new Rect(0f, 0f, Screen.width / this.ydashval, Screen.width / this.zval);
 		print("this is LoopTrack");
 		this.playerPos2 = GameObject.Find("PlayerPos2").transform;
 		this.playerStartPos = GameObject.Find("PlayerStartPos").transform;
@@ -266,9 +266,9 @@ public class LoopTrackCs : MonoBehaviour
 			0,
 			-10
 		};
-		this.help1.pixelInset = new Rect(0f, 0f, (float)Screen.width / 4.2f, (float)Screen.width / 3f);
-		this.help2.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 3), (float)Screen.width / 4.2f);
-		this.help3.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 3), (float)Screen.width / 4.2f);
+		this.help1.pixelInset = new Rect(0f, 0f, Screen.width / 4.2f, Screen.width / 3f);
+		this.help2.pixelInset = new Rect(0f, 0f, Screen.width / 3, Screen.width / 4.2f);
+		this.help3.pixelInset = new Rect(0f, 0f, Screen.width / 3, Screen.width / 4.2f);
 		this.ChartoLoad = characterSelectioNEW.charSelected;
 		// Falls back to a default prefab when no character was chosen.
 		if (this.ChartoLoad == null || this.ChartoLoad == string.Empty)
@@ -309,7 +309,7 @@ public class LoopTrackCs : MonoBehaviour
 					// Each opponent gets its own mini-map marker, sized with the same ratios as
 					// the local player's marker.
 					MironoMultiManager.mee.allPlayersDict[s].mytt = (UnityEngine.Object.Instantiate(Resources.Load("Point")) as GameObject);
-					MironoMultiManager.mee.allPlayersDict[s].mytt.guiTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+					MironoMultiManager.mee.allPlayersDict[s].mytt.guiTexture.pixelInset = new Rect(0f, 0f, Screen.width / this.ydashval, Screen.width / this.zval);
 					print("casey initialised opponent miniMap");
 				}
 			}
@@ -611,7 +611,7 @@ public class LoopTrackCs : MonoBehaviour
 				// Converts world z to distance at one unit per 10 z, offset by startPoint. For
 				// example, with startPoint 0, z 4200 gives 420.
 				SmoothFollowCs.mee.distanceTraveled2 = Mathf.RoundToInt(SmoothFollowCs.mee.startPoint + opponent.gameObject.transform.position.z / 10f);
-				this.opponentMiniMapPosition = (float)SmoothFollowCs.mee.distanceTraveled2 * this.miniMapBorder.pixelInset.height / (float)LoopTrackCs.destination;
+				this.opponentMiniMapPosition = SmoothFollowCs.mee.distanceTraveled2 * this.miniMapBorder.pixelInset.height / LoopTrackCs.destination;
 				// Dividing by the border height again leaves distance / destination, a 0-1
 				// viewport y.
 				transform.position = new Vector3(0.01f, this.opponentMiniMapPosition / this.miniMapBorder.pixelInset.height, 3f);
@@ -635,8 +635,8 @@ public class LoopTrackCs : MonoBehaviour
 	{
 		// PlayerXpos is the player's z minus limitToCreatTrack, despite its name.
 		this.PlayerXpos = this.Player.transform.position.z - limitToCreatTrack;
-		this.opponentMiniMapPosition = (float)SmoothFollowCs.mee.distanceTraveled2 * this.miniMapBorder.pixelInset.height / (float)LoopTrackCs.destination;
-		this.playerMiniMapPosition = (float)SmoothFollowCs.mee.distanceTraveled * this.miniMapBorder.pixelInset.height / (float)LoopTrackCs.destination;
+		this.opponentMiniMapPosition = SmoothFollowCs.mee.distanceTraveled2 * this.miniMapBorder.pixelInset.height / LoopTrackCs.destination;
+		this.playerMiniMapPosition = SmoothFollowCs.mee.distanceTraveled * this.miniMapBorder.pixelInset.height / LoopTrackCs.destination;
 		this.miniMapPlayer.transform.position = new Vector3(0.01f, this.playerMiniMapPosition / this.miniMapBorder.pixelInset.height, 0f);
 		// Because the same offset is subtracted on both sides, a segment is recycled once the
 		// player's z reaches that segment's z. bool1 and bool2 make the two branches alternate,
@@ -702,7 +702,7 @@ public class LoopTrackCs : MonoBehaviour
 				this.checkTheneNumber++;
 			}
 			// After 4000 units, every theme except the last index becomes pickable.
-			if ((float)this.PlayerXpos > 4000f && this.MaxRandomRange < this.totalTracks)
+			if (this.PlayerXpos > 4000f && this.MaxRandomRange < this.totalTracks)
 			{
 				this.MaxRandomRange = this.totalTracks - 1;
 			}
@@ -737,7 +737,7 @@ public class LoopTrackCs : MonoBehaviour
 	{
 		// check1 acts as a cooldown: it is cleared here and set again 10 s later by
 		// callbackmagnet.
-		if ((float)this.PlayerXpos > powerUp.transform.position.z && this.check1)
+		if (this.PlayerXpos > powerUp.transform.position.z && this.check1)
 		{
 			this.check1 = false;
 			this.RandomPlace = UnityEngine.Random.Range(0, 3);
@@ -804,7 +804,7 @@ public class LoopTrackCs : MonoBehaviour
 	/// </summary>
 	private void restOfThemes(GameObject[] gm)
 	{
-		if ((bool)PlyerMStright.playerStraight && PlyerMStright.playerStraight.shieldOn && this.randomTheme == 4)
+		if (PlyerMStright.playerStraight && PlyerMStright.playerStraight.shieldOn && this.randomTheme == 4)
 		{
 			this.randomTheme = 1;
 		}
