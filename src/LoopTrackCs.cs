@@ -26,7 +26,7 @@ public class LoopTrackCs : MonoBehaviour
 	/// Distance each recycled segment is moved ahead of the other. This must match the modelled
 	/// segment length, or gaps or overlaps appear.
 	/// </summary>
-	private float tempLength = 434f;
+	private float segmentLength = 434f;
 
 	private float boosterplacedpos;
 
@@ -56,13 +56,13 @@ public class LoopTrackCs : MonoBehaviour
 
 	public static Transform MyHeroTransform;
 
-	private bool check1 = true;
+	private bool powerUpReady = true;
 
 	private int h1Count;
 
-	private bool bool1;
+	private bool segment1Moved;
 
-	private bool bool2;
+	private bool segment0Due;
 
 	private bool bool3;
 
@@ -112,7 +112,7 @@ public class LoopTrackCs : MonoBehaviour
 
 	private int MaxRandomRange = 3;
 
-	private int R = 12;
+	private int lastTheme = 12;
 
 	private int randomTheme;
 
@@ -120,13 +120,13 @@ public class LoopTrackCs : MonoBehaviour
 
 	private int totalTracks = 13;
 
-	private int checkTheneNumber;
+	private int themeSequenceIndex;
 
 	/// <summary>
 	/// Fixed theme sequences for multiplayer. Each entry indexes track.themes, so every value must
 	/// stay below themes.Length.
 	/// </summary>
-	private int[] Themearry0 = new int[]
+	private int[] themeSequence0 = new int[]
 	{
 		5,
 		4,
@@ -138,7 +138,7 @@ public class LoopTrackCs : MonoBehaviour
 		2
 	};
 
-	private int[] Themearry1 = new int[]
+	private int[] themeSequence1 = new int[]
 	{
 		0,
 		1,
@@ -150,7 +150,7 @@ public class LoopTrackCs : MonoBehaviour
 		3
 	};
 
-	private int[] Themearry2 = new int[]
+	private int[] themeSequence2 = new int[]
 	{
 		3,
 		4,
@@ -162,7 +162,7 @@ public class LoopTrackCs : MonoBehaviour
 		5
 	};
 
-	private int[] Themearry3 = new int[]
+	private int[] themeSequence3 = new int[]
 	{
 		2,
 		3,
@@ -174,7 +174,7 @@ public class LoopTrackCs : MonoBehaviour
 		1
 	};
 
-	private int[] Themearry4 = new int[]
+	private int[] themeSequence4 = new int[]
 	{
 		7,
 		1,
@@ -186,7 +186,7 @@ public class LoopTrackCs : MonoBehaviour
 		5
 	};
 
-	private int[] Themearry5 = new int[]
+	private int[] themeSequence5 = new int[]
 	{
 		5,
 		4,
@@ -216,7 +216,7 @@ public class LoopTrackCs : MonoBehaviour
 
 	public float lenght2;
 
-	public static GameObject boosterr;
+	public static GameObject boosterTimer;
 
 	public GameObject bostertimerrr;
 
@@ -238,11 +238,11 @@ public class LoopTrackCs : MonoBehaviour
 
 	private void Start()
 	{
-		// Theme count comes from the inspector array. R starts at the last index, so the first
+		// Theme count comes from the inspector array. lastTheme starts at the last index, so the first
 		// random pick avoids repeating it.
 		this.totalTracks = this.track1.themes.Length;
 		print("totalTracks" + this.totalTracks);
-		this.R = this.totalTracks - 1;
+		this.lastTheme = this.totalTracks - 1;
 		// Mini-map scale: distanceTraveled / destination is the marker's vertical fraction. For
 		// example, 420 of 840 puts it at 0.5.
 		LoopTrackCs.destination = 840;
@@ -258,8 +258,8 @@ public class LoopTrackCs : MonoBehaviour
 		print("this is LoopTrack");
 		this.playerPos2 = GameObject.Find("PlayerPos2").transform;
 		this.playerStartPos = GameObject.Find("PlayerStartPos").transform;
-		LoopTrackCs.boosterr = this.bostertimerrr;
-		LoopTrackCs.boosterr.SetActive(false);
+		LoopTrackCs.boosterTimer = this.bostertimerrr;
+		LoopTrackCs.boosterTimer.SetActive(false);
 		this.coinPos = new int[]
 		{
 			10,
@@ -280,36 +280,36 @@ public class LoopTrackCs : MonoBehaviour
 		{
 			// Multiplayer creates one character per participant from that participant's chosen
 			// prefab name.
-			foreach (string s in MironoMultiManager.mee.allPlayersCharNamesDict.Keys)
+			foreach (string participantId in MironoMultiManager.mee.allPlayersCharNamesDict.Keys)
 			{
-				string text = MironoMultiManager.mee.allPlayersCharNamesDict[s];
-				Debug.Log("jordantm creating players=  " + text);
+				string charName = MironoMultiManager.mee.allPlayersCharNamesDict[participantId];
+				Debug.Log("jordantm creating players=  " + charName);
 				// Only the local participant's copy gets the controllable PlyerMStright. Every
 				// other copy is driven by Opponent.
-				if (s == GPGMultiplayer.getCurrentPlayerParticipantId())
+				if (participantId == GPGMultiplayer.getCurrentPlayerParticipantId())
 				{
-					LoopTrackCs.playerObj = (UnityEngine.Object.Instantiate(Resources.Load(text)) as GameObject);
+					LoopTrackCs.playerObj = (UnityEngine.Object.Instantiate(Resources.Load(charName)) as GameObject);
 					LoopTrackCs.playerObj.GetComponent<PlyerMStright>().enabled = true;
 					LoopTrackCs.playerObj.GetComponent<Opponent>().enabled = false;
 					LoopTrackCs.playerObj.GetComponent<PlyerMStright>().currentIndex = 0;
 					LoopTrackCs.playerObj.transform.position = this.playerStartPos.position;
-					MironoMultiManager.mee.allPlayersDict[s] = LoopTrackCs.playerObj.GetComponent<PlyerMStright>();
-					LoopTrackCs.MyHeroTransform = MironoMultiManager.mee.allPlayersDict[s].transform;
+					MironoMultiManager.mee.allPlayersDict[participantId] = LoopTrackCs.playerObj.GetComponent<PlyerMStright>();
+					LoopTrackCs.MyHeroTransform = MironoMultiManager.mee.allPlayersDict[participantId].transform;
 				}
 				else
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(text)) as GameObject;
-					gameObject.GetComponent<PlyerMStright>().enabled = false;
-					gameObject.GetComponent<Opponent>().enabled = true;
+					GameObject opponentObj = UnityEngine.Object.Instantiate(Resources.Load(charName)) as GameObject;
+					opponentObj.GetComponent<PlyerMStright>().enabled = false;
+					opponentObj.GetComponent<Opponent>().enabled = true;
 					// Opponents start on index 2, offset 22 units in x from the local player, so
 					// the characters do not overlap at spawn.
-					gameObject.GetComponent<Opponent>().currentIndex = 2;
-					gameObject.transform.position = new Vector3(this.playerStartPos.transform.position.x + 22f, this.playerStartPos.position.y, this.playerStartPos.position.z);
-					MironoMultiManager.mee.allPlayersDict[s] = gameObject.GetComponent<Opponent>();
+					opponentObj.GetComponent<Opponent>().currentIndex = 2;
+					opponentObj.transform.position = new Vector3(this.playerStartPos.transform.position.x + 22f, this.playerStartPos.position.y, this.playerStartPos.position.z);
+					MironoMultiManager.mee.allPlayersDict[participantId] = opponentObj.GetComponent<Opponent>();
 					// Each opponent gets its own mini-map marker, sized with the same ratios as
 					// the local player's marker.
-					MironoMultiManager.mee.allPlayersDict[s].mytt = (UnityEngine.Object.Instantiate(Resources.Load("Point")) as GameObject);
-					MironoMultiManager.mee.allPlayersDict[s].mytt.guiTexture.pixelInset = new Rect(0f, 0f, Screen.width / this.ydashval, Screen.width / this.zval);
+					MironoMultiManager.mee.allPlayersDict[participantId].mytt = (UnityEngine.Object.Instantiate(Resources.Load("Point")) as GameObject);
+					MironoMultiManager.mee.allPlayersDict[participantId].mytt.guiTexture.pixelInset = new Rect(0f, 0f, Screen.width / this.ydashval, Screen.width / this.zval);
 					print("casey initialised opponent miniMap");
 				}
 			}
@@ -382,11 +382,11 @@ public class LoopTrackCs : MonoBehaviour
 		{
 			this.randomTheme = UnityEngine.Random.Range(0, 3);
 		}
-		// Both segments get a theme before Update runs. checkTheneNumber is advanced so the
+		// Both segments get a theme before Update runs. themeSequenceIndex is advanced so the
 		// multiplayer sequence continues after this initial entry.
 		this.restOfThemes(this.track2.themes);
 		this.restOfThemes(this.track1.themes);
-		this.checkTheneNumber++;
+		this.themeSequenceIndex++;
 		this.directionLight = GameObject.Find("Directional light").GetComponent<Light>();
 		MironoMultiManager.mee.tellToAll("oppchar_" + characterSelectioNEW.charSelected);
 		print("casey have given replay 5");
@@ -583,17 +583,17 @@ public class LoopTrackCs : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Retries until the value is not in usedValues. At least one value in [num1, num2) must be
+	/// Retries until the value is not in usedValues. At least one value in [min, max) must be
 	/// unused, or the loop never ends.
 	/// </summary>
-	private int RandNoRepeat(int num1, int num2)
+	private int RandNoRepeat(int min, int max)
 	{
-		int num3 = UnityEngine.Random.Range(num1, num2);
-		while (this.usedValues.Contains(num3))
+		int value = UnityEngine.Random.Range(min, max);
+		while (this.usedValues.Contains(value))
 		{
-			num3 = UnityEngine.Random.Range(num1, num2);
+			value = UnityEngine.Random.Range(min, max);
 		}
-		return num3;
+		return value;
 	}
 
 	/// <summary>
@@ -607,14 +607,14 @@ public class LoopTrackCs : MonoBehaviour
 			Opponent opponent = MironoMultiManager.mee.allPlayersDict[key] as Opponent;
 			if (!(opponent == null) && opponent.mytt)
 			{
-				Transform transform = opponent.mytt.guiTexture.transform;
+				Transform marker = opponent.mytt.guiTexture.transform;
 				// Converts world z to distance at one unit per 10 z, offset by startPoint. For
 				// example, with startPoint 0, z 4200 gives 420.
 				SmoothFollowCs.mee.distanceTraveled2 = Mathf.RoundToInt(SmoothFollowCs.mee.startPoint + opponent.gameObject.transform.position.z / 10f);
 				this.opponentMiniMapPosition = SmoothFollowCs.mee.distanceTraveled2 * this.miniMapBorder.pixelInset.height / LoopTrackCs.destination;
 				// Dividing by the border height again leaves distance / destination, a 0-1
 				// viewport y.
-				transform.position = new Vector3(0.01f, this.opponentMiniMapPosition / this.miniMapBorder.pixelInset.height, 3f);
+				marker.position = new Vector3(0.01f, this.opponentMiniMapPosition / this.miniMapBorder.pixelInset.height, 3f);
 			}
 		}
 	}
@@ -639,14 +639,14 @@ public class LoopTrackCs : MonoBehaviour
 		this.playerMiniMapPosition = SmoothFollowCs.mee.distanceTraveled * this.miniMapBorder.pixelInset.height / LoopTrackCs.destination;
 		this.miniMapPlayer.transform.position = new Vector3(0.01f, this.playerMiniMapPosition / this.miniMapBorder.pixelInset.height, 0f);
 		// Because the same offset is subtracted on both sides, a segment is recycled once the
-		// player's z reaches that segment's z. bool1 and bool2 make the two branches alternate,
-		// one move per segment passed.
-		if (!this.bool1 && this.PlayerXpos >= this.TrackGroup2[this.tnum0].transform.position.z - this.limitToCreatTrack)
+		// player's z reaches that segment's z. segment1Moved and segment0Due make the two branches
+		// alternate, one move per segment passed.
+		if (!this.segment1Moved && this.PlayerXpos >= this.TrackGroup2[this.tnum0].transform.position.z - this.limitToCreatTrack)
 		{
-			// Moves the segment behind the player to tempLength past the current one.
-			this.TrackGroup2[this.tnum1].transform.position = new Vector3(this.TrackGroup2[this.tnum0].transform.position.x, this.TrackGroup2[this.tnum0].transform.position.y, this.TrackGroup2[this.tnum0].transform.position.z + this.tempLength);
-			this.bool1 = true;
-			this.bool2 = true;
+			// Moves the segment behind the player to segmentLength past the current one.
+			this.TrackGroup2[this.tnum1].transform.position = new Vector3(this.TrackGroup2[this.tnum0].transform.position.x, this.TrackGroup2[this.tnum0].transform.position.y, this.TrackGroup2[this.tnum0].transform.position.z + this.segmentLength);
+			this.segment1Moved = true;
+			this.segment0Due = true;
 			this.once = true;
 			// Single player speeds up a little with every segment recycled.
 			if (PlyerMStright.playerStraight && MenuPage.isSinglePlayer)
@@ -657,11 +657,11 @@ public class LoopTrackCs : MonoBehaviour
 			this.TempIncNumb++;
 			if (MenuPage.isSinglePlayer)
 			{
-				// The upper bound is exclusive. A pick equal to the previous theme (R) is bumped
+				// The upper bound is exclusive. A pick equal to the previous theme (lastTheme) is bumped
 				// by one. A pick past the last index is pulled back by two, which keeps it within
 				// themes.Length.
 				this.randomTheme = UnityEngine.Random.Range(this.MinRandomRange, this.MaxRandomRange);
-				if (this.randomTheme == this.R)
+				if (this.randomTheme == this.lastTheme)
 				{
 					this.randomTheme++;
 				}
@@ -669,37 +669,37 @@ public class LoopTrackCs : MonoBehaviour
 				{
 					this.randomTheme -= 2;
 				}
-				this.R = this.randomTheme;
+				this.lastTheme = this.randomTheme;
 			}
 			else
 			{
 				// Wraps the index into the 8-entry sequences. Players sharing currentThemename get
 				// the same theme order. Any other name leaves randomTheme unchanged.
-				if (this.checkTheneNumber >= 8)
+				if (this.themeSequenceIndex >= 8)
 				{
-					this.checkTheneNumber = 0;
+					this.themeSequenceIndex = 0;
 				}
 				if (MironoMultiManager.currentThemename == "1")
 				{
-					this.randomTheme = this.Themearry1[this.checkTheneNumber];
+					this.randomTheme = this.themeSequence1[this.themeSequenceIndex];
 				}
 				else if (MironoMultiManager.currentThemename == "2")
 				{
-					this.randomTheme = this.Themearry2[this.checkTheneNumber];
+					this.randomTheme = this.themeSequence2[this.themeSequenceIndex];
 				}
 				else if (MironoMultiManager.currentThemename == "3")
 				{
-					this.randomTheme = this.Themearry3[this.checkTheneNumber];
+					this.randomTheme = this.themeSequence3[this.themeSequenceIndex];
 				}
 				else if (MironoMultiManager.currentThemename == "4")
 				{
-					this.randomTheme = this.Themearry4[this.checkTheneNumber];
+					this.randomTheme = this.themeSequence4[this.themeSequenceIndex];
 				}
 				else if (MironoMultiManager.currentThemename == "5")
 				{
-					this.randomTheme = this.Themearry5[this.checkTheneNumber];
+					this.randomTheme = this.themeSequence5[this.themeSequenceIndex];
 				}
-				this.checkTheneNumber++;
+				this.themeSequenceIndex++;
 			}
 			// After 4000 units, every theme except the last index becomes pickable.
 			if (this.PlayerXpos > 4000f && this.MaxRandomRange < this.totalTracks)
@@ -711,11 +711,11 @@ public class LoopTrackCs : MonoBehaviour
 		}
 		// Second half of the leapfrog: it moves segment tnum0 ahead of tnum1 and re-arms the first
 		// branch.
-		if (this.bool2 && this.PlayerXpos >= this.TrackGroup2[this.tnum1].transform.position.z - this.limitToCreatTrack)
+		if (this.segment0Due && this.PlayerXpos >= this.TrackGroup2[this.tnum1].transform.position.z - this.limitToCreatTrack)
 		{
-			this.TrackGroup2[this.tnum0].transform.position = new Vector3(this.TrackGroup2[this.tnum1].transform.position.x, this.TrackGroup2[this.tnum1].transform.position.y, this.TrackGroup2[this.tnum1].transform.position.z + tempLength);
-			this.bool2 = false;
-			this.bool1 = false;
+			this.TrackGroup2[this.tnum0].transform.position = new Vector3(this.TrackGroup2[this.tnum1].transform.position.x, this.TrackGroup2[this.tnum1].transform.position.y, this.TrackGroup2[this.tnum1].transform.position.z + segmentLength);
+			this.segment0Due = false;
+			this.segment1Moved = false;
 			this.once = true;
 			this.TempIncNumb2++;
 			this.TempIncNumb2 = 0;
@@ -735,11 +735,11 @@ public class LoopTrackCs : MonoBehaviour
 
 	private void placePowerUp(GameObject powerUp)
 	{
-		// check1 acts as a cooldown: it is cleared here and set again 10 s later by
+		// powerUpReady acts as a cooldown: it is cleared here and set again 10 s later by
 		// callbackmagnet.
-		if (this.PlayerXpos > powerUp.transform.position.z && this.check1)
+		if (this.PlayerXpos > powerUp.transform.position.z && this.powerUpReady)
 		{
-			this.check1 = false;
+			this.powerUpReady = false;
 			this.RandomPlace = UnityEngine.Random.Range(0, 3);
 			// The position is taken from track2's boosterPlaces at the current theme index.
 			// boosterPlaces needs at least as many entries as themes.
@@ -787,14 +787,14 @@ public class LoopTrackCs : MonoBehaviour
 	private IEnumerator callbackKey()
 	{
 		yield return new WaitForSeconds(40f);
-		this.check1 = true;
+		this.powerUpReady = true;
 		yield break;
 	}
 
 	private IEnumerator callbackmagnet()
 	{
 		yield return new WaitForSeconds(10f);
-		this.check1 = true;
+		this.powerUpReady = true;
 		yield break;
 	}
 
