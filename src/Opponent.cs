@@ -39,11 +39,11 @@ public class Opponent : BasePlayerForMulti
     private bool feltDown = false;
     public ParticleEmitter waterPartcls;
     float minimumDrag = 20;
-    float XX, YY, tempx, tempy;
+    float dragX, dragY, absDragX, absDragY;
     bool canPlayerMove;
     Vector3 fallPos;
     float spee = 1;
-    public static float inuputNumber;
+    public static float inputNumber;
     public static bool runningfirst;
     bool activeInput;
     Vector2 currentPos;
@@ -352,41 +352,41 @@ public class Opponent : BasePlayerForMulti
 		yield return new WaitForSeconds(0.2f);
 		playlooptrack=false;
 	}
-	void OnTriggerEnter(Collider cold){
+	void OnTriggerEnter(Collider other){
 		// In single player a disabled rival ignores triggers.
 		if( MenuPage.isSinglePlayer && !gameObject.GetComponent<Opponent>().enabled)
 			return;
-		if(cold.tag == "Coin")
+		if(other.tag == "Coin")
 		{
-			cold.gameObject.SetActive(false);
+			other.gameObject.SetActive(false);
 			 
 			// Each coin adds 0 or 1, as the int range excludes 2.
 			Gui_PlayArea.gui.OppCoins += UnityEngine.Random.Range (0, 2);
 			Gui_PlayArea.gui.UpdateCoins2();
 		}
-		if(cold.tag == "Obstacle" && !boosterEnabled)
+		if(other.tag == "Obstacle" && !boosterEnabled)
 		{
 			Fall();
 		}
-		if(cold.tag=="Magnet"){
+		if(other.tag=="Magnet"){
 			audio.PlayOneShot(magnetClip);
 			magnetEnabled = true;
 			StartCoroutine(magnetDelay());
 		}
-		if(cold.gameObject.name=="camNormalTrigger")
+		if(other.gameObject.name=="camNormalTrigger")
 		{
 			StartCoroutine(getCameraDown());
 		}
-		if(cold.tag=="Ramp"){
+		if(other.tag=="Ramp"){
 			SmoothFollowCs.mee.runOnGround = false;
 			playerY = myplayer.transform.position.y;
 		}
 		// A slide obstacle only fells the rival if it is not rolling at that moment.
-		if(cold.tag == "SlideObstacle" && !anim.GetBool("Roll"))
+		if(other.tag == "SlideObstacle" && !anim.GetBool("Roll"))
 		{
 			Fall();
 		}
-        if(cold.tag=="startPoint")
+        if(other.tag=="startPoint")
         {
             // Saves the spot, model position and lane that Restart2 returns to.
             playerRestore = transform.position;

@@ -42,10 +42,10 @@ public class PlyerMStright : BasePlayerForMulti
     bool feltDown = false;
     public ParticleEmitter waterPartcls;
 
-    float XX = 0;
-    float YY = 0;
-    float tempx;
-    float tempy;
+    float dragX = 0;
+    float dragY = 0;
+    float absDragX;
+    float absDragY;
 
     private bool canPlayerMove = false;
 
@@ -69,9 +69,9 @@ public class PlyerMStright : BasePlayerForMulti
 
     Vector3 fallPos;
 
-    public static float inuputNumber = 0;
+    public static float inputNumber = 0;
 
-    byte[] mPosPacket = new byte[1];
+    byte[] movePacket = new byte[1];
 
     public static bool runningfirst;
 
@@ -271,63 +271,63 @@ public class PlyerMStright : BasePlayerForMulti
             if(Input.GetMouseButton(0))
             {
                  
-                XX = Input.mousePosition.x - currentPos.x;
-                YY = Input.mousePosition.y - currentPos.y;
+                dragX = Input.mousePosition.x - currentPos.x;
+                dragY = Input.mousePosition.y - currentPos.y;
 
-                if(XX<0)
+                if(dragX<0)
                 {
-                    tempx = -1 * XX;
+                    absDragX = -1 * dragX;
                 }else{
-                    tempx = XX;
+                    absDragX = dragX;
                 }
 
-                if(YY<0)
+                if(dragY<0)
                 {
-                    tempy = -1 * YY;
+                    absDragY = -1 * dragY;
                 }else{
-                    tempy = YY;
+                    absDragY = dragY;
                 }
 
                 if(canPlayerMove)
                 {
                     // The larger absolute axis wins, so a diagonal drag counts as horizontal only
                     // when its X part is bigger; a tie goes to the vertical branch.
-                    if(tempx > tempy)
+                    if(absDragX > absDragY)
                     {
-                        if(tempx > minimumDrag)
+                        if(absDragX > minimumDrag)
                         {
-                            if(XX < 0)
+                            if(dragX < 0)
                             {
                                 // Each move is sent as a one-byte digit, '1' left, '2' right, '3'
                                 // jump, '4' roll, before it is applied locally, and it is sent
                                 // even when the local action is refused, such as a jump in the
                                 // air.
-                                inuputNumber = 1;
-                                mPosPacket[0] = Convert.ToByte('1');
-                                GPGMultiplayer.sendReliableRealtimeMessageToAll(mPosPacket);
+                                inputNumber = 1;
+                                movePacket[0] = Convert.ToByte('1');
+                                GPGMultiplayer.sendReliableRealtimeMessageToAll(movePacket);
                                 LeftTurn();
                                 canPlayerMove = false;
                             }else{
                                 canPlayerMove = false;
-                                inuputNumber = 2;
-                                mPosPacket[0] = Convert.ToByte('2');
-                                GPGMultiplayer.sendReliableRealtimeMessageToAll(mPosPacket);
+                                inputNumber = 2;
+                                movePacket[0] = Convert.ToByte('2');
+                                GPGMultiplayer.sendReliableRealtimeMessageToAll(movePacket);
                                 RightTurn();
                             }
                         }
-                    }else if(tempy > minimumDrag){
+                    }else if(absDragY > minimumDrag){
                     
-                        if(YY < 0)
+                        if(dragY < 0)
                         {
-                            inuputNumber = 4;
-                            mPosPacket[0] = Convert.ToByte('4');
-                            GPGMultiplayer.sendReliableRealtimeMessageToAll(mPosPacket);
+                            inputNumber = 4;
+                            movePacket[0] = Convert.ToByte('4');
+                            GPGMultiplayer.sendReliableRealtimeMessageToAll(movePacket);
                             Roll();
                             canPlayerMove = false;
                         }else{
-                            inuputNumber = 3;
-                            mPosPacket[0] = Convert.ToByte('3');
-                            GPGMultiplayer.sendReliableRealtimeMessageToAll(mPosPacket);
+                            inputNumber = 3;
+                            movePacket[0] = Convert.ToByte('3');
+                            GPGMultiplayer.sendReliableRealtimeMessageToAll(movePacket);
                             Jump();
                             canPlayerMove = false;
                         }
@@ -587,9 +587,9 @@ public class PlyerMStright : BasePlayerForMulti
         playlooptrack = false;
     }
 
-    void OnTriggerEnter(Collider cold)
+    void OnTriggerEnter(Collider other)
     {
-        if (cold.tag == "Coin")
+        if (other.tag == "Coin")
         {
             if(!MenuPage.isSinglePlayer)
             {
@@ -603,7 +603,7 @@ public class PlyerMStright : BasePlayerForMulti
 
              
              
-            cold.gameObject.SetActive(false);
+            other.gameObject.SetActive(false);
 
             if (!playlooptrack)
             {
@@ -625,7 +625,7 @@ public class PlyerMStright : BasePlayerForMulti
 
         }
 
-        if (cold.tag == "Obstacle" && boosterEnabled == false)
+        if (other.tag == "Obstacle" && boosterEnabled == false)
         {
 
 
@@ -638,7 +638,7 @@ public class PlyerMStright : BasePlayerForMulti
 
         // The finish only counts while Playing, so a second touch after FinishRace changes the
         // state does nothing.
-        if (cold.tag == "TheEnd" && MironoMultiManager.MyGameState == MironoMultiManager.GameState.Playing)
+        if (other.tag == "TheEnd" && MironoMultiManager.MyGameState == MironoMultiManager.GameState.Playing)
         {
             finishGameNew();
             MironoMultiManager.mee.FinishRace();
@@ -649,7 +649,7 @@ public class PlyerMStright : BasePlayerForMulti
 
 
 
-        if (cold.tag == "Magnet")
+        if (other.tag == "Magnet")
         {
             audio.PlayOneShot(magnetClip);
 
@@ -657,31 +657,31 @@ public class PlyerMStright : BasePlayerForMulti
             StartCoroutine(magnetDelay());
         }
 
-        if (cold.name == "Shield")
+        if (other.name == "Shield")
         {
             ActivateShield();
 
         }
 
-        if (cold.name == "CoinDoubler")
+        if (other.name == "CoinDoubler")
         {
             audio.PlayOneShot(magnetClip);
             ActivateCoinDouble();
 
         }
 
-        if (cold.gameObject.name == "camNormalTrigger")
+        if (other.gameObject.name == "camNormalTrigger")
         {
             StartCoroutine(getCameraDown());
         }
 
-        if (cold.tag == "Key")
+        if (other.tag == "Key")
         {
 
             PlayerPrefs.SetInt(GameEnums.Keys, PlayerPrefs.GetInt(GameEnums.Keys) + 1);
         }
 
-        if (cold.tag == "Ramp")
+        if (other.tag == "Ramp")
         {
             SmoothFollowCs.mee.runOnGround = false;
             playerY = myplayer.transform.position.y;
@@ -689,28 +689,28 @@ public class PlyerMStright : BasePlayerForMulti
 
         // A slide obstacle is fatal unless the roll animation flag is still set or the booster is
         // active.
-        if (cold.tag == "SlideObstacle" && boosterEnabled == false && anim.GetBool("Roll") == false)
+        if (other.tag == "SlideObstacle" && boosterEnabled == false && anim.GetBool("Roll") == false)
         {
 
             Fall();
              
         }
 
-        if(cold.tag == "startPoint")
+        if(other.tag == "startPoint")
         {
             playerRestore = transform.position;
             playerRestore2 = myplayer.transform.position;
             // The trigger's X selects the respawn lane: above 5 is lane 2, between -5 and 5 is
             // lane 1, below -5 is lane 0. Exactly 5 or -5 matches none, and the previous index is
             // kept.
-            if(cold.transform.position.x > 5)
+            if(other.transform.position.x > 5)
             {
                 restoreIndex = 2;
-            }else if(cold.transform.position.x < 5 && cold.transform.position.x > -5)
+            }else if(other.transform.position.x < 5 && other.transform.position.x > -5)
             {
                 restoreIndex = 1;
 
-            }else if(cold.transform.position.x < -5)
+            }else if(other.transform.position.x < -5)
             {
                 restoreIndex = 0;
             }
