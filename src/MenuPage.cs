@@ -159,9 +159,9 @@ public class MenuPage: MonoBehaviourGUI {
 	/// true slides the audio, close and more-games buttons and the popup into view; false fades
 	/// them and moves them off-screen to negative coordinates.
 	/// </summary>
-	void show(bool boo)
+	void show(bool visible)
 	{
-		if(boo)
+		if(visible)
 		{
 			iTween.MoveTo(audioBtn.gameObject, iTween.Hash("x", 0.13f, "time",1,"delay",0));
 			iTween.FadeTo(audioBtn.gameObject, iTween.Hash("alpha", 1, "time",1,"delay",0));

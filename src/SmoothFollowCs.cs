@@ -45,8 +45,8 @@ public class SmoothFollowCs : MonoBehaviour
     public GameObject endParticle;
 
     Vector3 requiredPos;
-    bool tempBool = false;
-    float tempTval;
+    bool airHeightHeld = false;
+    float airHeight;
 
     public GameObject EndCamPos;
     public Transform[] rankspos;
@@ -120,16 +120,16 @@ public class SmoothFollowCs : MonoBehaviour
                         // frame, so jumps do not shake the view.
                         if(PlyerMStright.playerStraight.isGround == true)
                         {
-                            tempBool = false;
+                            airHeightHeld = false;
                              requiredPos =  Vector3.Lerp(transform.position, new Vector3(transform.position.x, (transform.position.y - 5*.1f), wantedPosition.z - 4.5f), Time.deltaTime * damping * 4);
                         }else{
-                            if(tempBool == false)
+                            if(airHeightHeld == false)
                             {
-                                tempTval = transform.position.y - 5*.1f;
-                                tempBool = true;
+                                airHeight = transform.position.y - 5*.1f;
+                                airHeightHeld = true;
                             }
 
-                            requiredPos = Vector3.Lerp(transform.position, new Vector3(transform.position.x, tempTval , wantedPosition.z - 4.5f), Time.deltaTime * damping * 4);
+                            requiredPos = Vector3.Lerp(transform.position, new Vector3(transform.position.x, airHeight , wantedPosition.z - 4.5f), Time.deltaTime * damping * 4);
                         }
                         
 

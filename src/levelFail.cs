@@ -22,7 +22,7 @@ public class levelFail : MonoBehaviour
 	int BestDistance;
 	public GameObject title, Blank, mg;
 	public GameObject[] allElements;
-	bool tempBool;
+	bool resultsSaved;
 	public GUIStyle replayStyle;
 	public GUIStyle menuStyle;
 	public GUIStyle MgamesStyle;
@@ -35,7 +35,7 @@ public class levelFail : MonoBehaviour
 	/// Stagger base for button scale-ins. The first element starts at 0.7 s, then each one 0.2 s
 	/// after the previous.
 	/// </summary>
-	float  _dealy = 0.5f;
+	float  _delay = 0.5f;
 
 	GUIStyle textStyle = new GUIStyle();
 	public GUIStyle textStyle2 = new GUIStyle();
@@ -71,8 +71,8 @@ public class levelFail : MonoBehaviour
 		foreach(GameObject go in allElements)
 		{
 			if(!go)return;
-			_dealy +=0.2f;
-			iTween.ScaleFrom(go, iTween.Hash("x", 0, "y", 0,"z", 0, "time", 1,"delay",_dealy));
+			_delay +=0.2f;
+			iTween.ScaleFrom(go, iTween.Hash("x", 0, "y", 0,"z", 0, "time", 1,"delay",_delay));
 		}
 	}
 
@@ -89,9 +89,9 @@ public class levelFail : MonoBehaviour
 			textStyle.fontSize = Screen.width / 18;
 			textStyle2.fontSize = Screen.width / 20;
 
-		// OnGUI can run several times per frame. tempBool makes saving and submitting happen once,
+		// OnGUI can run several times per frame. resultsSaved makes saving and submitting happen once,
 		// so this run's coins are not added to the stored total again.
-		if(PlyerMStright.playerStraight.StopRun && !tempBool)
+		if(PlyerMStright.playerStraight.StopRun && !resultsSaved)
 		{		
 			// Stored coins plus this run's coins, for example 900 + 150 = 1050, which passes the
 			// 1000 threshold below.
@@ -139,7 +139,7 @@ public class levelFail : MonoBehaviour
 			if(TotalCoins>50000)
 				PlayGameServices.unlockAchievement(GSConfig.ACH_10,true);
 
-			tempBool =true;
+			resultsSaved =true;
 		}
 	}
 	
