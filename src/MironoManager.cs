@@ -65,7 +65,7 @@ public class MironoMultiManager : MonoBehaviour {
 
 	private string msgStr=string.Empty;
 
-	private byte[] bytee = System.Text.Encoding.UTF8.GetBytes ("Balagame");
+	private byte[] messageBytes = System.Text.Encoding.UTF8.GetBytes ("Balagame");
 	
 	private byte[] rejoinpacket = new byte[1];
 
@@ -138,16 +138,16 @@ public class MironoMultiManager : MonoBehaviour {
 			print("jalteria got character 2 ="+msgStr);
 			print("hi jalteria how 2 : "+MyGameState);
 
-			string[] strr = msgStr.Split('_');
+			string[] parts = msgStr.Split('_');
 			
-			Debug.Log("balatm got oppchar ="+strr[1]);
+			Debug.Log("balatm got oppchar ="+parts[1]);
 
 			// Field layout is oppchar_<character>_<level>_<required players>. Invited players send
 			// only the character, so both trailing fields are optional.
 			int receivedPlayersNo;
-			if(strr.Length>3 && int.TryParse(strr[3], out receivedPlayersNo) && receivedPlayersNo > 0)
+			if(parts.Length>3 && int.TryParse(parts[3], out receivedPlayersNo) && receivedPlayersNo > 0)
 			{
-				print("dallelix temp "+strr[3]);
+				print("dallelix temp "+parts[3]);
 				requiredPlayerstoStart = receivedPlayersNo;
 			} 
 
@@ -159,10 +159,10 @@ public class MironoMultiManager : MonoBehaviour {
 			{
 				// Names of two characters or fewer are skipped, which also drops the empty name
 				// sent when bikeToLoad is still empty.
-				if(strr[1].Length > 2)
+				if(parts[1].Length > 2)
 				{
 					
-				    addCharNames(senderParticipantId,strr[1]);
+				    addCharNames(senderParticipantId,parts[1]);
 				    
 				    print("jalteria test is 1");
 				}
@@ -174,14 +174,14 @@ public class MironoMultiManager : MonoBehaviour {
 			int receivedLevelNo;
 			// The level number doubles as the theme name; for example "oppchar_Bob_2_4" sets level
 			// 2, theme "2" and 4 required players.
-			if(strr.Length>2 && int.TryParse(strr[2], out receivedLevelNo))
+			if(parts.Length>2 && int.TryParse(parts[2], out receivedLevelNo))
 			{
 				levelNoMulti = receivedLevelNo;
-				currentThemename = strr[2];
+				currentThemename = parts[2];
 
 				print("mirono you levelNoMulti is : "+levelNoMulti+"  currentThemename : "+currentThemename);
 				
-				Debug.Log("balatm gotLevelNo = "+strr[2]+levelNoMulti);
+				Debug.Log("balatm gotLevelNo = "+parts[2]+levelNoMulti);
 			}	
 		} else if(msgStr.Contains("gametheme_")) //LEVELNO CAME
 		{
@@ -219,15 +219,15 @@ public class MironoMultiManager : MonoBehaviour {
 		else if(msgStr.Contains("sync_")  && gameReady) //sync CAME
 		{
 
-			string[] strr = msgStr.Split('_');
+			string[] parts = msgStr.Split('_');
 
 			int receivedIndex;
-			if(strr.Length < 3 || !allPlayersDict.ContainsKey(senderParticipantId) || !int.TryParse(strr[2], out receivedIndex))
+			if(parts.Length < 3 || !allPlayersDict.ContainsKey(senderParticipantId) || !int.TryParse(parts[2], out receivedIndex))
 			{
 				return;
 			}
 			
-			allPlayersDict[senderParticipantId].transform.position= MironoUtils.getVector3(strr[1]);
+			allPlayersDict[senderParticipantId].transform.position= MironoUtils.getVector3(parts[1]);
 			allPlayersDict[senderParticipantId].currentIndex = receivedIndex;
 
 			Debug.Log("balatm got sync opponent.currentIndex="+allPlayersDict[senderParticipantId].currentIndex);
@@ -235,10 +235,10 @@ public class MironoMultiManager : MonoBehaviour {
 		}
 		else if(msgStr.Contains("flag_"))
 		{
-			string[] strr = msgStr.Split('_');
+			string[] parts = msgStr.Split('_');
 			if(allPlayersDict.ContainsKey(senderParticipantId))
 			{
-				allPlayersDict[senderParticipantId].loadMyFlag(strr[1]);
+				allPlayersDict[senderParticipantId].loadMyFlag(parts[1]);
 			}
 		}
 
@@ -247,7 +247,7 @@ public class MironoMultiManager : MonoBehaviour {
 			
 			gameReady = false;
 			
-			string[] strr = msgStr.Split('_');
+			string[] parts = msgStr.Split('_');
 
 			foreach(string key in allPlayersDict.Keys)
 			{
@@ -264,9 +264,9 @@ public class MironoMultiManager : MonoBehaviour {
 			// checkIsGameEnd skips any id that has already reported.
 			if(!mGotFinalScore.Contains(senderParticipantId))
 			{
-				strr = msgStr.Split('_');
+				parts = msgStr.Split('_');
 
-				checkIsGameEnd(senderParticipantId,strr[1]);
+				checkIsGameEnd(senderParticipantId,parts[1]);
 
 				if(GPGMultiplayer.getCurrentPlayerParticipantId() != null)
 				{
@@ -277,15 +277,15 @@ public class MironoMultiManager : MonoBehaviour {
 		} 
 		else if(msgStr.Contains("rank_"))
 		{
-			string[] strr = msgStr.Split('_');
+			string[] parts = msgStr.Split('_');
 			
 			
-			print("balatme received final rank="+strr[1]+" for="+getMyParticipant(senderParticipantId).displayName);
+			print("balatme received final rank="+parts[1]+" for="+getMyParticipant(senderParticipantId).displayName);
 
 			int myRank;
 			// A rank must lie between 1 and the number of podium slots, because it is used as
 			// rankspos[rank-1].
-			if(!int.TryParse(strr[1], out myRank) || myRank < 1 || myRank > SmoothFollowCs.mee.rankspos.Length)
+			if(!int.TryParse(parts[1], out myRank) || myRank < 1 || myRank > SmoothFollowCs.mee.rankspos.Length)
 			{
 				return;
 			}
@@ -377,15 +377,15 @@ public class MironoMultiManager : MonoBehaviour {
 	/// Records a participant's character and starts the race when enough names have arrived.
 	/// Returns true only when that happens.
 	/// </summary>
-	public bool addCharNames(string tothePerson,string str){
+	public bool addCharNames(string participantId,string charName){
 
-		allPlayersCharNamesDict[tothePerson]=str;
+		allPlayersCharNamesDict[participantId]=charName;
 		
-		Debug.Log("balatm addCharName s "+str);
+		Debug.Log("balatm addCharName s "+charName);
 
 		if(checkIsAllCharNamesAreReady ())
 		{
-			print("balatm got all characters="+str);
+			print("balatm got all characters="+charName);
 
 			
 			PopupManager.mee.waitingPop.SetActive(false);
@@ -443,11 +443,11 @@ public class MironoMultiManager : MonoBehaviour {
 	}
 	
 	
-	public static GPGMultiplayerParticipant getMyParticipant(string idd)
+	public static GPGMultiplayerParticipant getMyParticipant(string participantId)
 	{
 		foreach (GPGMultiplayerParticipant p in GPGMultiplayer.getParticipants ()) {
 
-			if (p.participantId == idd) {
+			if (p.participantId == participantId) {
 				return p;
 			} 
 		}
@@ -619,10 +619,8 @@ public class MironoMultiManager : MonoBehaviour {
 				SmoothFollowCs.mee.endParticle.SetActive(true);
 				
 				// A win adds one to the wins count and takes one from the losses count.
-				int scorenoti = PlayerPrefs.GetInt(GameEnums.MultiWins)+1;
-				PlayerPrefs.SetInt(GameEnums.MultiWins,scorenoti);
-				int scorenoti2 = PlayerPrefs.GetInt(GameEnums.MultiLoses);
-				PlayerPrefs.SetInt(GameEnums.MultiLoses,scorenoti2-1);
+				PlayerPrefs.SetInt(GameEnums.MultiWins,PlayerPrefs.GetInt(GameEnums.MultiWins)+1);
+				PlayerPrefs.SetInt(GameEnums.MultiLoses,PlayerPrefs.GetInt(GameEnums.MultiLoses)-1);
 				
 			}
 			else
@@ -652,9 +650,9 @@ public class MironoMultiManager : MonoBehaviour {
 	
 	public  void tellToAll(string message){
 		// Every broadcast goes out as UTF-8 text over the reliable channel.
-		bytee = System.Text.Encoding.UTF8.GetBytes (message);
+		messageBytes = System.Text.Encoding.UTF8.GetBytes (message);
 		
-		GPGMultiplayer.sendReliableRealtimeMessageToAll(bytee);
+		GPGMultiplayer.sendReliableRealtimeMessageToAll(messageBytes);
 	}
 
 	private void onPeerConnectedEvent(string participantId) {

@@ -29,8 +29,8 @@ public class PopupManager : MonoBehaviour {
 	RaycastHit hit = new RaycastHit ();
 	Ray ray;
 	public Texture2D[] timerTexts;
-	int numb = 0;
-	int numb2 = 0;
+	int timerTextIndex = 0;
+	int fadesDone = 0;
 	int multiTotalRuns = 0;
 	bool needAnim = false;
 	// Use this for initialization
@@ -92,9 +92,9 @@ public class PopupManager : MonoBehaviour {
 	
 	}
 	
-	public void ErrorSomeBodyLef(string idd)
+	public void ErrorSomeBodyLef(string participantId)
 	{
-		Debug.Log ("balatm somebody  left=="+idd);
+		Debug.Log ("balatm somebody  left=="+participantId);
 	}
 
 	void OnGUI () {
@@ -124,8 +124,8 @@ public class PopupManager : MonoBehaviour {
 	/// </summary>
 	public void run123AnimNowFun()
 	{
-		numb = 0;
-		numb2 = 0;
+		timerTextIndex = 0;
+		fadesDone = 0;
 		timerPop.SetActive(true);
 		iTween.FadeTo(timerPop.gameObject,iTween.Hash("alpha",1,"time",.5,"delay",0,"easetype","easeincubic","onComplete","ShakeComplete" ,"onCompleteTarget"  ,gameObject)); 
 		iTween.FadeTo(timerPop.gameObject,iTween.Hash("alpha",1,"time",.5,"delay",1,"easetype","easeincubic","onComplete","ShakeComplete" ,"onCompleteTarget"  ,gameObject)); 
@@ -134,8 +134,7 @@ public class PopupManager : MonoBehaviour {
 		// Each start counts as a loss up front, so a race that is abandoned still counts as lost.
 		multiTotalRuns = PlayerPrefs.GetInt (GameEnums.MultiTotalRuns) + 1;
 		PlayerPrefs.SetInt (GameEnums.MultiTotalRuns, multiTotalRuns);
-		int multiLoses = PlayerPrefs.GetInt (GameEnums.MultiLoses) + 1;
-		PlayerPrefs.SetInt (GameEnums.MultiLoses, multiLoses);
+		PlayerPrefs.SetInt (GameEnums.MultiLoses, PlayerPrefs.GetInt (GameEnums.MultiLoses) + 1);
 	}
 	void ShakeComplete()
 	{
@@ -144,22 +143,22 @@ public class PopupManager : MonoBehaviour {
 	void ShakeCompleteOne()
 	{
 		// The texture index stops at 3, so timerTexts needs at least four entries.
-		if(numb<3)
+		if(timerTextIndex<3)
 		{
-			print ("numb : " + numb);
-			numb ++;
-			timerPop.guiTexture.texture = timerTexts[numb];
+			print ("numb : " + timerTextIndex);
+			timerTextIndex ++;
+			timerPop.guiTexture.texture = timerTexts[timerTextIndex];
 		}
-		numb2 ++;
-		print ("balatm 123 is done...?" + numb2);
+		fadesDone ++;
+		print ("balatm 123 is done...?" + fadesDone);
 		// Runners are released on the fourth completion, after the last of the four timed fades.
-		if(numb2>3)
+		if(fadesDone>3)
 		{
-			print ("balatm 123 is done.." + numb2);
-			foreach(string names in MironoMultiManager.mee.allPlayersDict.Keys)
+			print ("balatm 123 is done.." + fadesDone);
+			foreach(string participantId in MironoMultiManager.mee.allPlayersDict.Keys)
 			{
-				MironoMultiManager.mee.allPlayersDict[names].StopRun = false;
-				MironoMultiManager.mee.allPlayersDict[names].runAnimation();
+				MironoMultiManager.mee.allPlayersDict[participantId].StopRun = false;
+				MironoMultiManager.mee.allPlayersDict[participantId].runAnimation();
 			}
 
 
