@@ -7,7 +7,7 @@ public class RateMeListener
 	/// </summary>
 	public static void shareNew(string imageUrl, string title, string text)
 	{
-		AndroidJavaClass jclassa = new AndroidJavaClass("com.example.passmsg.MainActivity");
-		jclassa.CallStatic("shareNew", imageUrl, title, text);
+		AndroidJavaClass jclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
+		jclass.CallStatic("shareNew", imageUrl, title, text);
 	}
 }

@@ -49,7 +49,7 @@ public class gameConfigs : MonoBehaviour
 
 	private string backupLink="https://bribevia.example/mg/allcomman.xml";
 	private string menuAdImgPath ="";
-	private string actionn="";		 
+	private string action="";		 
 	private int k;
 	public string localNotifText="Tap to run now..";
 	
@@ -176,11 +176,11 @@ public class gameConfigs : MonoBehaviour
 			XmlNode nodepopuplinks= xmlDoc.SelectNodes ("gameconfigs/promo") [0];
 			if (nodepopuplinks.Attributes.GetNamedItem ("need").Value == "true" &&  tempmenu_chart_admob.Length>3)
 			{				
-				int temTemInt;
+				int promoFlag;
 				// A missing or non-numeric promo flag parses to 0, so the popup is skipped; only
 				// the primary load checks this flag, the backup and local loads do not.
-				int.TryParse(tempmenu_chart_admob[3],out temTemInt);
-				if(temTemInt==1)
+				int.TryParse(tempmenu_chart_admob[3],out promoFlag);
+				if(promoFlag==1)
 				{
 					StartCoroutine(LoadPopup(nodepopuplinks.Attributes.GetNamedItem ("popupimg").Value));
 					popupImgLink = nodepopuplinks.Attributes.GetNamedItem ("linkto").Value; 	 				
@@ -369,7 +369,7 @@ public class gameConfigs : MonoBehaviour
 		
 			print("rovantm unity showing admob1"); 
 			AndroidJavaClass jclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
-			string th = jclass.CallStatic<string> ("SHOWADMOB");  
+			jclass.CallStatic<string> ("SHOWADMOB");  
 			
 			// Preloads the next ad requestAt seconds later so it is ready before the interval
 			// expires.
@@ -439,10 +439,10 @@ public class gameConfigs : MonoBehaviour
 	 
 	 void localnotif()
 	{	
-		PushNotificationsAndroid pushManagerr = new PushNotificationsAndroid();
+		PushNotificationsAndroid pushManager = new PushNotificationsAndroid();
 		// 86400 seconds schedules the reminder one day ahead; it is rescheduled on every config
 		// load.
-		pushManagerr.scheduleLocalNotification(localNotifText,86400);		  
+		pushManager.scheduleLocalNotification(localNotifText,86400);		  
 	}
 	
 	
@@ -458,16 +458,16 @@ public class gameConfigs : MonoBehaviour
 
 	
 	
-	public void runActions(string actionn)
+	public void runActions(string page)
 	{
 		if(!ForMobile)
 		{
-			print("runActions..You Don't Have Mobile..?"+actionn);
+			print("runActions..You Don't Have Mobile..?"+page);
 			return;
 		}
-		print("rovantm Running ADActions"+actionn+" firsttimeAd"+firstTimeAdmob);
+		print("rovantm Running ADActions"+page+" firsttimeAd"+firstTimeAdmob);
 		 
-		if (actionn == MENU_page)
+		if (page == MENU_page)
 		{
  			loadActions(MENUfs);
 
@@ -494,7 +494,7 @@ public class gameConfigs : MonoBehaviour
 			if(menuImg)menuImg.SetActive(false);
 
 		}
-		else if (actionn == INGAME_page)
+		else if (page == INGAME_page)
 		{
 			
 			loadActions(INGAMEfs); 
@@ -516,7 +516,7 @@ public class gameConfigs : MonoBehaviour
 			if(menuImg)menuImg.SetActive(false);
 			Analytics.gua.sendEventHit("pagesn", "INGame", null, -1);
 		}
-		else if (actionn == LEVELCOMPLETE_page)
+		else if (page == LEVELCOMPLETE_page)
 		{ 				
  			loadActions(LEVELCOMPLETEfs);	 
 			print("rovantm in LEVELCOMPLETE_page");
@@ -527,7 +527,7 @@ public class gameConfigs : MonoBehaviour
 			 
 			Analytics.gua.sendEventHit("pagesn", "LComplete", null, -1);
 		}
-		else if (actionn == LEVELFAIL_page)
+		else if (page == LEVELFAIL_page)
 		{ 				
  			loadActions(LEVELFAILfs);	 
 			print("rovantm in LEVELFAIL_page");
@@ -541,7 +541,7 @@ public class gameConfigs : MonoBehaviour
 
 		// Any page change except level fail hides a showing banner and clears the flag.
 		if(WebViewTest.isBannerShowing)
-			if(actionn != LEVELFAIL_page)
+			if(page != LEVELFAIL_page)
 		{
 			WebViewTest.isBannerShowing = false;
 			if(WebViewTest.mee)WebViewTest.mee.hidWebView();
@@ -552,16 +552,16 @@ public class gameConfigs : MonoBehaviour
 
 	void loadActions(List<string> allActions)
 	{
-		// k and actionn are fields shared with checkpages, so these loops must not run nested.
+		// k and action are fields shared with checkpages, so these loops must not run nested.
 		for(k=0;k<allActions.Count;k++)
 		{
-			actionn=allActions[k];
-			Debug.Log("unity Run Action****************"+actionn); 
-			if(actionn == ACTION_Admob)
+			action=allActions[k];
+			Debug.Log("unity Run Action****************"+action); 
+			if(action == ACTION_Admob)
 			{
 				showAbMobAdFinal5();
 			}	
-			else if(actionn == ACTION_Chart && PlayerPrefs.GetString (NoAdsDone)!="true")
+			else if(action == ACTION_Chart && PlayerPrefs.GetString (NoAdsDone)!="true")
 			{
 				gameObject.SendMessage("showappodeal"); 
 			}
@@ -601,32 +601,32 @@ public class gameConfigs : MonoBehaviour
 	/// Lists are static and only ever appended to, so running this twice (for example from a second
 	/// config load) duplicates every action.
 	/// </summary>
-	void checkpages(string  keyys,string actionn  )
+	void checkpages(string  pageDigits,string action  )
 	{
 		// Each digit maps this action onto a page list: '1' menu, '2' in-game, '3' level complete,
 		// '4' level fail; other characters are ignored. "12333" adds the action to menu and
 		// in-game once and to level complete three times.
-		for(k=0;k<keyys.Length;k++) // for ex. 12333
+		for(k=0;k<pageDigits.Length;k++) // for ex. 12333
 		{
-			if(keyys[k]=='1')
+			if(pageDigits[k]=='1')
 			{
-				print("rovantm Action Menu="+actionn);
-				MENUfs.Add(actionn);
+				print("rovantm Action Menu="+action);
+				MENUfs.Add(action);
 			}
-			else if(keyys[k]=='2')
+			else if(pageDigits[k]=='2')
 			{
-				print("rovantm Action Ingame="+actionn);
-				INGAMEfs.Add(actionn);
+				print("rovantm Action Ingame="+action);
+				INGAMEfs.Add(action);
 			}
-			else if(keyys[k]=='3')
+			else if(pageDigits[k]=='3')
 			{
-				print("rovantm Action LevelComplete="+actionn);
-				LEVELCOMPLETEfs.Add(actionn);
+				print("rovantm Action LevelComplete="+action);
+				LEVELCOMPLETEfs.Add(action);
 			}
-			else if(keyys[k]=='4')
+			else if(pageDigits[k]=='4')
 			{
-				print("rovantm Action Levelfail="+actionn);
-				LEVELFAILfs.Add(actionn);
+				print("rovantm Action Levelfail="+action);
+				LEVELFAILfs.Add(action);
 			}
 		}
 	}
@@ -762,20 +762,20 @@ public class gameConfigs : MonoBehaviour
 
 	public void shareWhatsapp(string msg)
 	{
-		AndroidJavaClass	jclassa = new AndroidJavaClass("com.example.passmsg.MainActivity");
-		jclassa.CallStatic("shareWhatsapp",msg);
+		AndroidJavaClass	jclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
+		jclass.CallStatic("shareWhatsapp",msg);
 	}
 	public void shareTwitter(string msg)
 	{
-		AndroidJavaClass	jclassa = new AndroidJavaClass("com.example.passmsg.MainActivity");
-		jclassa.CallStatic("shareTwitter",msg);
+		AndroidJavaClass	jclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
+		jclass.CallStatic("shareTwitter",msg);
 	}
 
 
 	public void shareFBMessenger(string msg)
 	{
-		AndroidJavaClass	jclassa = new AndroidJavaClass("com.example.passmsg.MainActivity");
-		jclassa.CallStatic("shareFBMessenger",msg);
+		AndroidJavaClass	jclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
+		jclass.CallStatic("shareFBMessenger",msg);
 	}
 
 
