@@ -23,7 +23,7 @@ public class BuoyancyObject : MonoBehaviour {
 	[HideInInspector]public float _VolumeOfObject;	//never access directly - use volumeOfObject
 	private float LocalScaleMultiplier;
 	
-	private Vector3 prviousVelocity;	//previous velocity of the object
+	private Vector3 previousVelocity;	//previous velocity of the object
 	public bool DeactiveUponInvisibiltiy = true;
 	private float DensityOfFluid = 1f;
 	void Start () {
@@ -185,12 +185,12 @@ public class BuoyancyObject : MonoBehaviour {
 		//if not active remember last velocity
 		if(!setActive)
         {
-        	prviousVelocity = rigidbody.velocity;
+        	previousVelocity = rigidbody.velocity;
         }
 		//if active update the last velocity of the object (accessable with "velocity" property)
 		else
 		{
-			rigidbody.velocity = prviousVelocity;
+			rigidbody.velocity = previousVelocity;
 		}
 	}
 }

@@ -15,9 +15,8 @@ public class GravityGUI : MonoBehaviour {
     {
 		if(GUI.Button(new Rect(10,10,100,20),"Reset"))
 		{
-			string str = Application.loadedLevelName;
 			// Reloading the current scene resets all the demo objects.
-			Application.LoadLevel(str);
+			Application.LoadLevel(Application.loadedLevelName);
 		}
 		if(GUI.Button(new Rect(110,10,200,20), "Gravity Type :: " + BlackHoleGravity.gravityType.ToString()))
 		{

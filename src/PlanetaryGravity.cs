@@ -27,17 +27,17 @@ public class PlanetaryGravity : MonoBehaviour {
         {
             if(col.rigidbody && col.rigidbody != this.rigidbody)
             {
-                Rigidbody rigidbody = col.rigidbody;
-                Transform transform = col.transform;
-                float sqrdstnc = (myTransform.position - transform.position).sqrMagnitude;
-                Vector3 drctn = myTransform.position - transform.position;
-                // drctn is not normalised, so the force falls off as 1/d, not 1/d². For example,
+                Rigidbody body = col.rigidbody;
+                Transform bodyTransform = col.transform;
+                float sqrDistance = (myTransform.position - bodyTransform.position).sqrMagnitude;
+                Vector3 direction = myTransform.position - bodyTransform.position;
+                // direction is not normalised, so the force falls off as 1/d, not 1/d². For example,
                 // G=1, both masses 1 and d=2 give magnitude 0.5.
-                Vector3 GravityForce = (G * rigidbody.mass * Mass * drctn)/sqrdstnc;
+                Vector3 GravityForce = (G * body.mass * Mass * direction)/sqrDistance;
 				if(gravityType == GravityType.AntiGravity)
 					GravityForce = -GravityForce;
 
-                rigidbody.AddForce(GravityForce);
+                body.AddForce(GravityForce);
             }
         }
     }

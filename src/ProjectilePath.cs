@@ -19,10 +19,9 @@ public class Projectile {
 		// when distance·g exceeds v².
 		float angle = 0.5f * Mathf.Asin(distance * -1 * Physics.gravity.y / (maximumProjectileSpeed * maximumProjectileSpeed));//calculating Angle
 		
-		//Popularised by the famous philosopher Fawkes
-		float degreesPopularisedByTheFamousPhilosopherFawkes = angle * Mathf.Rad2Deg;//Convert it to degrees
+		float degrees = angle * Mathf.Rad2Deg;//Convert it to degrees
 		//Checking if the Value is NaN
-		if(float.IsInfinity(degreesPopularisedByTheFamousPhilosopherFawkes) || float.IsNegativeInfinity(degreesPopularisedByTheFamousPhilosopherFawkes) || float.IsNaN(degreesPopularisedByTheFamousPhilosopherFawkes))
+		if(float.IsInfinity(degrees) || float.IsNegativeInfinity(degrees) || float.IsNaN(degrees))
 		{//Aww its not a number...stop
 			Eulers = Vector3.zero;
 			return false;
@@ -30,16 +29,16 @@ public class Projectile {
 		//Checking if you want Angle to be more than 45
 		if(moreThan45)
 		{
-			//Check if the popularised value is lower than 45
-			if(degreesPopularisedByTheFamousPhilosopherFawkes < 45)
+			//Check if the value is lower than 45
+			if(degrees < 45)
 			{
 				// The two angles that reach the same range add up to 90 degrees, e.g. 30 and 60.
-				degreesPopularisedByTheFamousPhilosopherFawkes = 90 - degreesPopularisedByTheFamousPhilosopherFawkes;//Reverse it
+				degrees = 90 - degrees;//Reverse it
 			}
 		}
 		// The elevation is negated because a negative X rotation pitches the object's forward axis
 		// upward in Unity.
-		Vector3 RotationX = new Vector3(-degreesPopularisedByTheFamousPhilosopherFawkes,0,0);//Generating X Euler
+		Vector3 RotationX = new Vector3(-degrees,0,0);//Generating X Euler
 		Vector3 SourceLocationComputed = SourceLocation;
 		SourceLocationComputed.y = 0;//reset y
 		Vector3 DestinationComputed = Destination;
@@ -71,24 +70,23 @@ public class Projectile {
 		// treated as extra range.
 		float angle = 0.5f * Mathf.Asin(distance * -1 * Physics.gravity.y / (maximumProjectileSpeed * maximumProjectileSpeed));//calculating Angle
 		
-		//Popularised by the famous philosopher Fawkes
-		float degreesPopularisedByTheFamousPhilosopherFawkes = angle * Mathf.Rad2Deg;//Convert it to degrees
+		float degrees = angle * Mathf.Rad2Deg;//Convert it to degrees
 		projectileInfo = new ProjectileInfo();
 		//Checking if the Value is NaN
-		if(float.IsInfinity(degreesPopularisedByTheFamousPhilosopherFawkes) || float.IsNegativeInfinity(degreesPopularisedByTheFamousPhilosopherFawkes) || float.IsNaN(degreesPopularisedByTheFamousPhilosopherFawkes))
+		if(float.IsInfinity(degrees) || float.IsNegativeInfinity(degrees) || float.IsNaN(degrees))
 		{//Aww its not a number...stop
 			return false;
 		}
 		//Checking if you want Angle to be more than 45
 		if(moreThan45)
 		{
-			//Check if the popularised value is lower than 45
-			if(degreesPopularisedByTheFamousPhilosopherFawkes < 45)
+			//Check if the value is lower than 45
+			if(degrees < 45)
 			{
-				degreesPopularisedByTheFamousPhilosopherFawkes = 90 - degreesPopularisedByTheFamousPhilosopherFawkes;//Reverse it
+				degrees = 90 - degrees;//Reverse it
 			}
 		}
-		Vector3 RotationX = new Vector3(-degreesPopularisedByTheFamousPhilosopherFawkes,0,0);//Generating X Euler
+		Vector3 RotationX = new Vector3(-degrees,0,0);//Generating X Euler
 		Vector3 SourceLocationComputed = SourceLocation;
 		SourceLocationComputed.y = 0;//reset y
 		Vector3 DestinationComputed = Destination;
@@ -102,9 +100,9 @@ public class Projectile {
 		projectileInfo.EulerAngles = RotationX;//Final Eulers
 		// Time of flight is 2v·sinθ/g on level ground. For example, v=10, θ=30 and g=9.81 give
 		// about 1.02 s.
-		projectileInfo.FlightTime = (2 * maximumProjectileSpeed * Mathf.Sin (degreesPopularisedByTheFamousPhilosopherFawkes * Mathf.Deg2Rad))/-Physics.gravity.y;
+		projectileInfo.FlightTime = (2 * maximumProjectileSpeed * Mathf.Sin (degrees * Mathf.Deg2Rad))/-Physics.gravity.y;
 		// Peak height is (v·sinθ)²/(2g).
-		projectileInfo.MaximumHeightReached = Mathf.Pow(maximumProjectileSpeed * Mathf.Sin (degreesPopularisedByTheFamousPhilosopherFawkes * Mathf.Deg2Rad),2)/(-2 * Physics.gravity.y);
+		projectileInfo.MaximumHeightReached = Mathf.Pow(maximumProjectileSpeed * Mathf.Sin (degrees * Mathf.Deg2Rad),2)/(-2 * Physics.gravity.y);
 		Debug.Log(projectileInfo.FlightTime + "s");
 		return true;
 	}

@@ -34,11 +34,11 @@ public class playerControl : MonoBehaviour
 					Destroy(gameObject.hingeJoint);
 				}
 		}
-		void MoveRope(string str)
+		void MoveRope(string direction)
 		{
-			if(str=="Left")
+			if(direction=="Left")
 				rigidbody.AddForce (new Vector3 (-force, 0, 0));
-			if (str == "Right")
+			if (direction == "Right")
 				rigidbody.AddForce (new Vector3 (force, 0, 0));
 		}
 		void OnTriggerEnter (Collider colid)
@@ -52,9 +52,7 @@ public class playerControl : MonoBehaviour
 		/// </summary>
 		void OnGUI ()//simple GUI buttons having player moving left or right
 		{
-				string accX;
-				accX = Input.acceleration.x.ToString ();
-				GUI.Label (new Rect (0, 0, 100, 100), "AccX: " + accX);
+				GUI.Label (new Rect (0, 0, 100, 100), "AccX: " + Input.acceleration.x.ToString ());
 		if (isTiltMode) {
 			if (GUI.Button (new Rect (0, 0, 100, 50), "ButtonsMode"))
 										isTiltMode = false;
@@ -78,20 +76,20 @@ public class playerControl : MonoBehaviour
 		{
 			//Avoid the rope to be getting off of the screen. 
 			Vector3 pos=rig.position;
-			// camRight holds the world x at viewport 0 and camLeft the x at viewport 1. Depth is
+			// camLeft holds the world x at viewport 0 and camRight the x at viewport 1. Depth is
 			// the z distance from the camera.
-			float camRight = Camera.main.ViewportToWorldPoint(new Vector3(0,0,rig.position.z - Camera.main.transform.position.z)).x;
-			float camLeft = Camera.main.ViewportToWorldPoint (new Vector3 (1, 0, rig.position.z - Camera.main.transform.position.z)).x; 
+			float camLeft = Camera.main.ViewportToWorldPoint(new Vector3(0,0,rig.position.z - Camera.main.transform.position.z)).x;
+			float camRight = Camera.main.ViewportToWorldPoint (new Vector3 (1, 0, rig.position.z - Camera.main.transform.position.z)).x; 
 			// The body is kept clampBorderOffset units inside both edges.
-			if(pos.x<camRight+clampBorderOffset)
+			if(pos.x<camLeft+clampBorderOffset)
 			{
 				rig.velocity=new Vector3(0,rig.velocity.y,rig.velocity.z);
-				rig.position=new Vector3(camRight+clampBorderOffset,rig.position.y,rig.position.z);
+				rig.position=new Vector3(camLeft+clampBorderOffset,rig.position.y,rig.position.z);
 			}
-			else if(pos.x>camLeft-clampBorderOffset)
+			else if(pos.x>camRight-clampBorderOffset)
 			{
 				rig.velocity=new Vector3(0,rig.velocity.y,rig.velocity.z);
-				rig.position=new Vector3(camLeft-clampBorderOffset,rig.position.y,rig.position.z);
+				rig.position=new Vector3(camRight-clampBorderOffset,rig.position.y,rig.position.z);
 			}
 		}
 }
