@@ -11,7 +11,7 @@ public class Loading : MonoBehaviour {
 	GUITexture loadTexture;
 	public GameObject loadImg;
 
-	int val = 0;
+	int streamedFrames = 0;
 	// Use this for initialization
 	void Start () {
 	
@@ -23,9 +23,9 @@ public class Loading : MonoBehaviour {
 			if(loadImg){
 			// The counter only runs while loadImg is assigned, so without it the target level is
 			// never loaded.
-			val ++;
+			streamedFrames ++;
 			}
-			if(val>150){
+			if(streamedFrames>150){
 				Application.LoadLevel(levelName);
 			}
 		}

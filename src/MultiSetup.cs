@@ -2,7 +2,7 @@ using UnityEngine;
 using Prime31;
 
 /// <summary>
-/// Menu scene controller: every tap is raycast and routed by the name of the hit object, so
+/// Game-mode scene controller: every tap is raycast and routed by the name of the hit object, so
 /// renaming a scene object silently disconnects its button.
 /// </summary>
 public class MultiSetup : MonoBehaviourGUI

@@ -23,8 +23,8 @@ public class Obstacle : MonoBehaviour {
 			PlayerXpos = player.transform.position.z - 100;
 			if(PlayerXpos > this.transform.position.z){
 				RandomX = Random.Range(0,3);
-				// With floats the range includes both ends, so the new z is between 500 and 1000
-				// past the cutoff.
+				// With ints the range excludes its top, so the new z is between 500 and 999 past
+				// the cutoff.
 				RandomZ = Random.Range(500,1000);
 				this.transform.position = new Vector3(coinPos[RandomX],this.transform.position.y,PlayerXpos + RandomZ);
 			}

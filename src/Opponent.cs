@@ -4,7 +4,7 @@ using System.Collections;
 using Prime31;
 
 /// <summary>
-/// Computer rival that runs three lanes, moved by the same turn, jump and roll calls as a player.
+/// A race peer's runner on three lanes, moved by the same turn, jump and roll calls as a player.
 /// </summary>
 public class Opponent : BasePlayerForMulti
 {
