@@ -99,20 +99,19 @@ public class characterSelectioNEW : MonoBehaviour
 
 	void playOrBuyClick()
 	{
-		int i = shown;
-		if (!isUnlocked(i))
+		if (!isUnlocked(shown))
 		{
 			int coins = PlayerPrefs.GetInt(GameEnums.Coins);
-			if (coins >= prices[i])
+			if (coins >= prices[shown])
 			{
-				PlayerPrefs.SetInt(GameEnums.Coins, coins - prices[i]);
-				PlayerPrefs.SetString(i == 1 ? GameEnums.Char2Unlocked : GameEnums.Char3Unlocked, "true");
-				print("balatm bought " + characters[i].name);
-				select(i);
+				PlayerPrefs.SetInt(GameEnums.Coins, coins - prices[shown]);
+				PlayerPrefs.SetString(shown == 1 ? GameEnums.Char2Unlocked : GameEnums.Char3Unlocked, "true");
+				print("balatm bought " + characters[shown].name);
+				select(shown);
 			}
 			else
 			{
-				print("balatm not enough coins for " + characters[i].name);
+				print("balatm not enough coins for " + characters[shown].name);
 			}
 			return;
 		}
