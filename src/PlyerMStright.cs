@@ -64,7 +64,7 @@ public class PlyerMStright : BasePlayerForMulti
 
     float settledowntime = 0;
     public bool iwonmatch = false;
-    private bool ontimeFlag = false;
+    private bool flagSent = false;
     Vector3 tempPoss;
 
     Vector3 fallPos;
@@ -233,9 +233,9 @@ public class PlyerMStright : BasePlayerForMulti
 
         if (StopRun == false)
 		{
-            if (countryCODE != string.Empty && ontimeFlag == false)
+            if (countryCODE != string.Empty && flagSent == false)
             {
-                ontimeFlag = true;
+                flagSent = true;
                 MironoMultiManager.mee.tellToAll("flag_" + countryCODE);
 
             }
